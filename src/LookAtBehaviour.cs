@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LookAtBehaviour : MonoBehaviour
+{
+	public Transform Target;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		// With no Target assigned, the object keeps its current rotation.
+		if (Target != null)
+		{
+			base.transform.LookAt(Target);
+		}
+	}
+}
