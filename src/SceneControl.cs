@@ -105,7 +105,7 @@ public class SceneControl : MonoBehaviour {
 
 			// sectionCount adds up across worlds, so this fires when the last section of the
 			// current world is spawned.
-			if (GameplayManager.selectWorld < 10 && sectionCurrent == sectionCount) {
+			if (GameplayManager.selectWorld <= 10 && sectionCurrent == sectionCount) {
 				ItemControl.changeSet = 0;
 				ChangeWorld();
 			}
@@ -159,7 +159,7 @@ public class SceneControl : MonoBehaviour {
 		else{
 			CrownCheckButton.SetActive(true);
 			yield return new WaitForSeconds(3f);
-			Application.LoadLevel("selectPet");
+			Application.LoadLevel("SelectPet");
 		}
 	}
 

@@ -14,9 +14,12 @@ public class SelectWorld : MonoBehaviour
 	private void Start()
 	{
 		blackPanel.SetActive(value: false);
-		// Only the PreGameplay scene schedules StartScene, about 4.5 seconds after Start.
-		if (Application.loadedLevelName == "PreGameplay")
+		// Only the PreLoadGameplay scene loads newGameplay in the background and schedules
+		// StartScene, about 4.5 seconds after Start.
+		if (Application.loadedLevelName == "PreLoadGameplay")
 		{
+			asyncS = Application.LoadLevelAsync("newGameplay");
+			asyncS.allowSceneActivation = false;
 			StartCoroutine(State(1, 0.5f));
 		}
 	}

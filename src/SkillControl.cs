@@ -93,6 +93,7 @@ public class SkillControl : MonoBehaviour
 		thisTime = Time.time;
 	}
 	void Update(){
+		petCD -= Time.deltaTime;
 		// Both the activation and the cooldown timers freeze while dead or while drag control is 2
 		// or more.
 		if(PlayerStatus.isDie == false && PlayerControl.isDragControl<2)

@@ -64,11 +64,10 @@ public class trackGameplay : MonoBehaviour
 
         if (PlayerStatus.isHit)
         {
-            // hitOnetime is never set back to true, so hit events only fire while the very first
-            // hit lasts, once per frame it stays true; any frame without a hit ends them for the
-            // session.
+            // hitOnetime lets each hit be tracked once; a frame without a hit re-arms it.
             if (hitOnetime)
             {
+                hitOnetime = false;
                 if (GameplayManager.selectWorld == 1)
                 {
                     infinario.Track("Hit-world1", new Dictionary<string, object>() {
@@ -166,7 +165,7 @@ public class trackGameplay : MonoBehaviour
 
         else
         {
-            hitOnetime = false;
+            hitOnetime = true;
         }
     }
 

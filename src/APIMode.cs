@@ -1,0 +1,6 @@
+/// <summary>
+/// The requests the game's server answers.
+/// </summary>
+public enum APIMode {
+	GetUserID
+}

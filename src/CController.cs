@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class of the UI controllers.
+/// </summary>
+public class CController : MonoBehaviour {
+}

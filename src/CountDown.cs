@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CountDown : MonoBehaviour {
+	public static float count;
+}

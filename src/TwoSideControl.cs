@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class TwoSideControl : MonoBehaviour {
+	public static int countUseSkill;
+}

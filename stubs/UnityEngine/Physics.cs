@@ -1,0 +1,215 @@
+// Stand-in for the physics of the Unity engine's API (UnityEngine): bodies, box colliders, contacts and ray casts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum RigidbodyConstraints
+	{
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, useGravity = true;
+		public float mass = 1f;
+		public RigidbodyConstraints constraints;
+
+		public void AddForce (Vector3 force)
+		{
+			if (!isKinematic)
+				velocity += force / mass * Time.fixedDeltaTime;
+		}
+
+		public void AddTorque (Vector3 torque)
+		{
+			if (!isKinematic)
+				angularVelocity += torque / mass * Time.fixedDeltaTime;
+		}
+
+		internal void Integrate (float dt)
+		{
+			if (isKinematic)
+				return;
+			if (useGravity)
+				velocity += Physics.gravity * dt;
+			for (int i = 0; i < 3; i++)
+				if (((int)constraints & (2 << i)) != 0)
+					velocity [i] = 0;
+			transform.position += velocity * dt;
+			if ((constraints & RigidbodyConstraints.FreezeRotation) == 0 && angularVelocity.sqrMagnitude > 0)
+				transform.rotation = Quaternion.AngleAxis (angularVelocity.magnitude * Mathf.Rad2Deg * dt, angularVelocity) * transform.rotation;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		internal virtual Vector3 Center { get { return Vector3.zero; } }
+		internal virtual Vector3 Size { get { return Vector3.one; } }
+		public Rigidbody attachedRigidbody {
+			get {
+				for (Transform t = transform; t != null; t = t.parent) {
+					Rigidbody r = t.gameObject.GetComponent<Rigidbody> ();
+					if (r != null)
+						return r;
+				}
+				return null;
+			}
+		}
+
+		// The box in world space, as centre and half extents of its axis-aligned bounds.
+		internal void Bounds (out Vector3 c, out Vector3 e)
+		{
+			c = transform.TransformPoint (Center);
+			Vector3 h = Vector3.Scale (Size, transform.lossyScale) * 0.5f;
+			Quaternion q = transform.rotation;
+			Vector3 ax = q * Vector3.right, ay = q * Vector3.up, az = q * Vector3.forward;
+			e = new Vector3 (
+				Mathf.Abs (ax.x * h.x) + Mathf.Abs (ay.x * h.y) + Mathf.Abs (az.x * h.z),
+				Mathf.Abs (ax.y * h.x) + Mathf.Abs (ay.y * h.y) + Mathf.Abs (az.y * h.z),
+				Mathf.Abs (ax.z * h.x) + Mathf.Abs (ay.z * h.y) + Mathf.Abs (az.z * h.z));
+		}
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		internal override Vector3 Center { get { return center; } }
+		internal override Vector3 Size { get { return size; } }
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint (float d) { return origin + direction * d; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int (LayerMask m) { return m.value; }
+		public static implicit operator LayerMask (int v) { return new LayerMask { value = v }; }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
+		const int DefaultRaycastLayers = ~4;
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
+
+		static List<Collider> Colliders ()
+		{
+			var list = new List<Collider> ();
+			foreach (GameObject go in GameObject.Live ())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is Collider && ((Collider)c).enabled)
+							list.Add ((Collider)c);
+			return list;
+		}
+
+		internal static void Simulate (float dt)
+		{
+			foreach (GameObject go in GameObject.Live ())
+				if (go.activeInHierarchy) {
+					Rigidbody r = go.GetComponent<Rigidbody> ();
+					if (r != null)
+						r.Integrate (dt);
+				}
+			var boxes = Colliders ().Select (c => {
+				Vector3 ce, e;
+				c.Bounds (out ce, out e);
+				return new { c, min = ce - e, max = ce + e };
+			}).OrderBy (b => b.min.z).ToList ();
+			var now = new HashSet<(Collider, Collider)> ();
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count && boxes [j].min.z <= boxes [i].max.z; j++) {
+					var a = boxes [i];
+					var b = boxes [j];
+					if (a.c.gameObject == b.c.gameObject || a.max.x < b.min.x || b.max.x < a.min.x || a.max.y < b.min.y || b.max.y < a.min.y)
+						continue;
+					Rigidbody ra = a.c.attachedRigidbody, rb = b.c.attachedRigidbody;
+					bool trigger = a.c.isTrigger || b.c.isTrigger;
+					bool moving = (ra != null && !ra.isKinematic) || (rb != null && !rb.isKinematic);
+					if ((ra == null && rb == null) || ra == rb || !(trigger || moving))
+						continue;
+					var key = a.c.GetHashCode () < b.c.GetHashCode () ? (a.c, b.c) : (b.c, a.c);
+					now.Add (key);
+					if (!touching.Contains (key))
+						Contact (a.c, b.c, trigger);
+				}
+			touching = now;
+		}
+
+		static void Contact (Collider a, Collider b, bool trigger)
+		{
+			foreach (var pair in new [] { new [] { a, b }, new [] { b, a } })
+				foreach (Component c in pair [0].gameObject.components.ToArray ())
+					if (pair [0].enabled && !pair [1].destroyed && pair [1].enabled) {
+						if (trigger)
+							StandIn.Call (c, "OnTriggerEnter", new object[] { pair [1] });
+						else
+							StandIn.Call (c, "OnCollisionEnter", new object[] { new Collision { collider = pair [1] } });
+					}
+		}
+
+		public static bool Raycast (Ray ray, out RaycastHit hit) { return Raycast (ray.origin, ray.direction, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
+		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance) { return Raycast (ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast (ray.origin, ray.direction, out hit, maxDistance, layerMask); }
+
+		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
+		{
+			hit = new RaycastHit ();
+			direction = direction.normalized;
+			float best = maxDistance;
+			bool found = false;
+			foreach (Collider c in Colliders ()) {
+				if ((layerMask & (1 << c.gameObject.layer)) == 0)
+					continue;
+				Vector3 ce, e;
+				c.Bounds (out ce, out e);
+				float near = 0, far = best;
+				bool miss = false;
+				for (int i = 0; i < 3 && !miss; i++) {
+					float o = origin [i] - ce [i], d = direction [i];
+					if (Mathf.Abs (d) < 1e-8f) {
+						miss = Mathf.Abs (o) > e [i];
+						continue;
+					}
+					float t1 = (-e [i] - o) / d, t2 = (e [i] - o) / d;
+					near = Mathf.Max (near, Mathf.Min (t1, t2));
+					far = Mathf.Min (far, Mathf.Max (t1, t2));
+					miss = near > far;
+				}
+				if (!miss && near <= best) {
+					best = near;
+					found = true;
+					hit = new RaycastHit { collider = c, distance = near, point = origin + direction * near };
+				}
+			}
+			return found;
+		}
+	}
+}
