@@ -37,15 +37,15 @@ public class BasicObstacle : MonoBehaviour
 		// player and dropped to y = -2.
 		if (name != "Creep10_sub") {
 			transform.Rotate (0, 180, 0);
-			transform.localPosition = new Vector3 (transform.position.x, -2f, transform.position.z);
+			transform.position = new Vector3 (transform.position.x, -2f, transform.position.z);
 		}
 		
 		if (name == "Creep5(Clone)") {
-			transform.localPosition = new Vector3 (transform.position.x, -2f, transform.position.z);
+			transform.position = new Vector3 (transform.position.x, -2f, transform.position.z);
 		}
 		
 		if (name == "Creep8(Clone)") {
-			transform.localPosition = new Vector3 (transform.position.x, -1f, transform.position.z);
+			transform.position = new Vector3 (transform.position.x, -1f, transform.position.z);
 		}
 		
 		player = GameObject.FindWithTag ("Player").transform;
