@@ -1,0 +1,33 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Runs a scene through the host from a clean start: the game's statics as a new process has them.
+static class Game
+{
+	public static void Play (string scene, float seconds, params string[] calls)
+	{
+		PlayerPrefs.DeleteAll ();
+		Infinario.Infinario.Events.Clear ();
+		Host.Output.Clear ();
+		Time.timeScale = 1;
+		GameplayManager.selectWorld = 1;
+		SceneControl.debugSelectWorld = 0;
+		PlayerControl.isDragControl = 3;
+		PlayerStatus.isHit = PlayerStatus.isBlast = PlayerStatus.isMagnet = PlayerStatus.isShield = false;
+		PlayerStatus.acoTime = 0;
+		GameData.CurrentPet = GameData.CurrentPilot = GameData.key = 0;
+		UserData.diff = 1;
+		GameOver.clear = false;
+		SkillControl.skillCD = new [] { 5f, 7.5f, 9f, 18f, 13f, 6f, 3.5f, 16f, 2.25f };
+		StandIn.Exceptions = 0;
+		Host.Start (scene, calls);
+		Host.Run (seconds);
+	}
+
+	public static GameObject Find (string name) { return StandIn.Objects ().First (g => g.name == name); }
+
+	public static bool Printed (string text) { return Host.Output.Any (l => l.Contains (text)); }
+}
