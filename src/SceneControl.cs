@@ -34,7 +34,8 @@ public class SceneControl : MonoBehaviour {
 	public static bool endState10;
 	bool endWorld;
 	float initDistance;
-	int inbetweenDistance;
+	// The start and end sections that each world adds to its middle ones.
+	int inbetweenDistance = 200;
 	public static float distance;
 
 	int sectionWorldCount;

@@ -81,7 +81,7 @@ namespace UnityEngine
 					Object mapped;
 					if (v is Object && map.TryGetValue ((Object)v, out mapped))
 						f.SetValue (c, mapped);
-					else if (v is Array && !(v is Keyframe[])) {
+					else if (v is Array && ((Array)v).Rank == 1 && !(v is Keyframe[])) {
 						var a = (Array)((Array)v).Clone ();
 						for (int i = 0; i < a.Length; i++)
 							if (a.GetValue (i) is Object && map.TryGetValue ((Object)a.GetValue (i), out mapped))
