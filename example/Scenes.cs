@@ -317,6 +317,8 @@ public static class Scenes
 		GameObject vr = At (O ("VRCam", head, "vrCam"), 0, 4, -5);
 		vr.transform.localEulerAngles = new Vector3 (23, 0, 0);
 		Add<Camera> (vr);
+		GameObject rail = At (O ("RayTouch", vr, "RayTouch"), 0, 0, 2);
+		Add<BoxCollider> (rail).size = new Vector3 (20, 20, 0.1f);
 		Add<MotionBlur> (vr).enabled = false;
 		Animator shake = Add<Animator> (vr);
 		shake.enabled = false;

@@ -215,7 +215,8 @@ namespace UnityEngine
 			Each ("FixedUpdate");
 			Physics.Simulate (Time.fixedDeltaTime);
 			Each ("Update");
-			foreach (MonoBehaviour b in Running ().OfType<MonoBehaviour> ().ToList ())
+			// Coroutines go on while their script is disabled; they stop with their object.
+			foreach (MonoBehaviour b in GameObject.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ())
 				foreach (Coroutine c in b.coroutines.ToList ())
 					if (b.coroutines.Contains (c) && b.gameObject.activeInHierarchy && Ready (c))
 						Resume (b, c);
