@@ -20,6 +20,10 @@ static class Game
 		PlayerStatus.acoTime = 0;
 		GameData.CurrentPet = GameData.CurrentPilot = GameData.key = 0;
 		UserData.diff = 1;
+		SkyboxControl.changing = SkyBonusControl.changing = false;
+		AudioManager.mainBGM = 1;
+		PlayerControl.bonus = PlayerControl.bonusBGM = false;
+		FlashFade.blackOut = false;
 		GameOver.clear = false;
 		SkillControl.skillCD = new [] { 5f, 7.5f, 9f, 18f, 13f, 6f, 3.5f, 16f, 2.25f };
 		StandIn.Exceptions = 0;

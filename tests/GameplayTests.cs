@@ -16,7 +16,7 @@ public class GameplayTests
 		Assert.True (Player.GetComponent<PlayerControl> ().enabled);
 		Assert.False (FlashFade.blackOut);
 		Assert.True (Player.position.z > 0);
-		Assert.Equal (0, StandIn.Exceptions);
+		Assert.True (StandIn.Exceptions == 0, string.Join ("\n", Host.Output));
 	}
 
 	[Fact]
@@ -34,5 +34,254 @@ public class GameplayTests
 		Assert.DoesNotContain (sections.Cast<Transform> ().Skip (1), s => s.position.z < Player.position.z - 110);
 		Assert.All (sections.Cast<Transform> ().Skip (1), s => Assert.True (s.position.z < Player.position.z + 610));
 		Assert.Equal (0, StandIn.Exceptions);
+	}
+}
+
+public class BoundaryTests
+{
+	[Fact]
+	public void J2_CrossingWorldThreeEndUnlocksTheNextMapAndChangesMusicAndSky ()
+	{
+		Game.Play ("newGameplay", 2f, "0:GameplayManager.selectWorld=3", "0:UserData.diff=2", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)");
+		int music = AudioManager.mainBGM;
+		Host.Run (30f);
+		Assert.True (GameplayManager.selectWorld >= 4);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Map23"));
+		Assert.Equal (1, UserData.isMap2 [3]);
+		Assert.NotEqual (music, AudioManager.mainBGM);
+		Assert.True (Game.Printed ("[call]"));
+		Assert.Equal (LightShadows.None, GameObject.Find ("KeyLight").GetComponent<Light> ().shadows);
+	}
+
+	[Fact]
+	public void J2_AfterWorldTenTheCrownsAreSavedAndTheRunEndsOnTheMenuOrTheBoss ()
+	{
+		Game.Play ("newGameplay", 45f, "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)", "2:PlayerStatus.GetCrown(true)");
+		Assert.Equal ("SelectPet", Application.loadedLevelName);
+		Assert.True (PlayerPrefs.HasKey ("crown110"));
+		string[] all = Enumerable.Range (1, 10).Select (i => "0:PlayerPrefs.crown1" + i + "=5").ToArray ();
+		Game.Play ("newGameplay", 45f, all.Concat (new [] { "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)" }).ToArray ());
+		Assert.Equal ("boss", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void CutsceneSavesTheMapUnderTheDifficultysKeyOnlyAfterAWorldChange ()
+	{
+		Game.Play ("newGameplay", 0.1f, "0:UserData.diff=3", "0:GameplayManager.selectWorld=5");
+		var cut = new GameObject ("Cut").AddComponent<CutsceneControl> ();
+		cut.Cutscene ();
+		Assert.False (PlayerPrefs.HasKey ("Map34"));
+		GameplayManager.selectWorld = 6;
+		cut.Cutscene ();
+		Assert.Equal (1, PlayerPrefs.GetInt ("Map35"));
+		Assert.True (SkyboxControl.changing);
+		Assert.Equal (LightShadows.None, GameObject.Find ("KeyLight").GetComponent<Light> ().shadows);
+	}
+}
+
+public class SteerTests
+{
+	static GameObject Player { get { return GameObject.FindWithTag ("Player"); } }
+
+	[Fact]
+	public void J3_FlickEasesToTheLaneAndStops ()
+	{
+		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)", "12:Player.Flick(-1)");
+		Host.Run (2f);
+		Assert.Equal (-2.5f, Player.transform.position.x, 2);
+		Host.Run (1f);
+		Assert.Equal (-2.5f, Player.transform.position.x, 2);
+	}
+
+	[Fact]
+	public void J3_DiagonalJumpWaitsForThePetCooldown ()
+	{
+		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)");
+		GameObject.FindWithTag ("Joy").transform.GetChild (1).localPosition = new Vector3 (-0.5f, 0.5f, 0);
+		var control = Player.GetComponent<PlayerControl> ();
+		control.Flick ("-2");
+		Host.Run (0.1f);
+		Assert.True (control.jumping);
+		Assert.False (Player.GetComponent<Collider> ().enabled);
+		Host.Run (1f);
+		Assert.False (control.jumping);
+		Assert.True (PlayerStatus.invis);
+		Assert.True (Player.GetComponent<Collider> ().enabled);
+		control.Flick ("0");
+		Host.Run (0.1f);
+		Assert.False (control.jumping);
+		Transform stick = GameObject.FindWithTag ("Joy").transform.GetChild (1);
+		stick.localPosition = Vector3.zero;
+		Host.Run (5f);
+		Assert.True (SkillControl.petCD <= 0);
+		stick.localPosition = new Vector3 (-0.5f, 0.5f, 0);
+		control.Flick ("0");
+		Host.Run (0.1f);
+		Assert.True (control.jumping);
+	}
+
+	[Fact]
+	public void J3_DragRailMovesThePlayerAndADragUpRollsIt ()
+	{
+		Game.Play ("newGameplay", 12.5f, "0:PlayerPrefs.isDrag=0", "0:PlayerControl.isDragControl=0", "12:mouse=1200,100,down", "12.1:mouse=1200,100,hold");
+		Host.Run (3f);
+		Assert.True (Player.transform.position.x > 1.5f);
+		Assert.Equal (1.4f, GameObject.FindWithTag ("Slider").transform.GetChild (1).localPosition.x, 2);
+		Host.Start ("newGameplay", "12:mouse=100,600,down", "12.1:mouse=100,600,hold");
+		Host.Run (12.2f);
+		Assert.True (PlayerFlip.jump);
+		Assert.Equal (1, PlayerFlip.rotateWay);
+		Assert.NotEqual (0f, Player.transform.eulerAngles.z);
+	}
+}
+
+public class HitTests
+{
+	static GameObject Player { get { return GameObject.FindWithTag ("Player"); } }
+
+	[Fact]
+	public void J4_HitsCostLivesThenDeathLocksAndReviveGivesThreeLives ()
+	{
+		Game.Play ("newGameplay", 40f);
+		Assert.Equal (0, PlayerStatus.life);
+		Assert.True (PlayerStatus.isDie);
+		Assert.Equal (99, PlayerControl.controlType);
+		Assert.Equal (0f, PlayerStatus.speed, 2);
+		Assert.True (Player.transform.GetChild (0).position.y < -1f);
+		Assert.Equal (3, Infinario.Infinario.Events.Count (e => e.Key == "Hit-world1"));
+		GameObject.Find ("[Scene]").GetComponent<PlayerStatus> ().revive ();
+		Host.Run (0.1f);
+		Assert.Equal (3, PlayerStatus.life);
+		Assert.False (PlayerStatus.isDie);
+		Assert.True (Player.GetComponent<Collider> ().enabled);
+		Assert.Equal (-1, PlayerControl.controlType);
+	}
+
+	[Fact]
+	public void HitRulesLifeSlowImmunityAndProtections ()
+	{
+		Game.Play ("newGameplay", 1f);
+		var status = GameObject.Find ("[Scene]").GetComponent<PlayerStatus> ();
+		int life = PlayerStatus.life;
+		status.HitObstacle (true);
+		Assert.Equal (life - 1, PlayerStatus.life);
+		Assert.Equal (0.5f, PlayerControl.speedFactor);
+		Assert.True (PlayerStatus.invis);
+		status.HitObstacle (true);
+		Assert.Equal (life - 1, PlayerStatus.life);
+		Host.Run (1.6f);
+		Assert.False (PlayerStatus.invis);
+		PlayerStatus.acoTime = 2;
+		status.HitObstacle (true);
+		Assert.Equal (life - 1, PlayerStatus.life);
+		Assert.Equal (0f, PlayerStatus.acoTime);
+		Host.Run (1.6f);
+		status.ActiveShield (true);
+		status.HitObstacle (true);
+		Assert.Equal (life - 1, PlayerStatus.life);
+		PlayerStatus.life = 1;
+		PlayerStatus.invis = PlayerStatus.shield = false;
+		status.HitObstacle (true);
+		Assert.False (PlayerStatus.invis);
+	}
+
+	[Fact]
+	public void NoxiShowsItsOverlayForThreeSecondsUnlessShielded ()
+	{
+		Game.Play ("newGameplay", 1f);
+		var status = GameObject.Find ("[Scene]").GetComponent<PlayerStatus> ();
+		GameObject overlay = GameObject.Find ("UICam").transform.GetChild (1).gameObject;
+		status.ActiveNoxi (true);
+		Assert.True (overlay.activeSelf);
+		Host.Run (3.1f);
+		Assert.False (overlay.activeSelf);
+		status.ActiveShield (true);
+		Host.Run (0.1f);
+		status.ActiveNoxi (true);
+		Assert.False (overlay.activeSelf);
+	}
+
+	[Fact]
+	public void J4_DebugCallsSetLivesSpeedAndControl ()
+	{
+		Game.Play ("newGameplay", 1f, "1:[Scene].LifeSet(7)", "1:[Scene].LifePlus(2)", "1:[Scene].SetSpeed(2)", "1:[Scene].Debug()");
+		Host.Run (0.1f);
+		Assert.Equal (9, PlayerStatus.life);
+		Assert.Equal (2f, Time.timeScale);
+		Assert.True (GameObject.Find ("[UI]").transform.GetChild (0).gameObject.activeSelf);
+		PlayerControl.controlType = 3;
+		GameObject.Find ("[Scene]").GetComponent<GameplayManager> ().SwitchControl ();
+		Assert.Equal (-3, PlayerControl.controlType);
+	}
+}
+
+public class PowerTests
+{
+	[Fact]
+	public void J5_BlastMagnetAndShieldLastTheirTimeWithTheirEffects ()
+	{
+		Game.Play ("newGameplay", 13f, "12:PlayerStatus.isBlast=true", "12:PlayerStatus.isMagnet=true", "12:PlayerStatus.isShield=true", "12:PlayerFX.fxPlay=blast");
+		Camera vr = GameObject.FindWithTag ("vrCam").GetComponent<Camera> ();
+		Assert.True (PlayerStatus.blast && PlayerStatus.magnet && PlayerStatus.shield);
+		Assert.Equal (1.75f, PlayerControl.speedFactor);
+		Assert.True (vr.GetComponent<MotionBlur> ().enabled);
+		Assert.Equal (100f, vr.fieldOfView, 1);
+		Assert.True (PlayerFX.playerFX.GetChild (1).gameObject.activeSelf);
+		Host.Run (3.5f);
+		Assert.False (PlayerStatus.blast);
+		Assert.False (vr.GetComponent<MotionBlur> ().enabled);
+		Assert.False (PlayerFX.playerFX.GetChild (1).gameObject.activeSelf);
+		Assert.True (PlayerStatus.invis);
+		Assert.False (PlayerStatus.magnet);
+		Host.Run (4f);
+		Assert.True (PlayerStatus.shield);
+		Host.Run (1f);
+		Assert.False (PlayerStatus.shield);
+	}
+
+	[Fact]
+	public void J5_ScoreGrowsPastZ500OnlyWhileScoreRunning ()
+	{
+		Game.Play ("newGameplay", 12f, "0:PlayerStatus.scorerunning=true", "1:[Scene].LifeSet(99)");
+		Assert.True (PlayerStatus.score > 0);
+		PlayerStatus.scorerunning = false;
+		int score = PlayerStatus.score;
+		Host.Run (1f);
+		Assert.Equal (score, PlayerStatus.score);
+		PlayerStatus.scorerunning = false;
+	}
+}
+
+public class CrownTests
+{
+	[Fact]
+	public void J6_CrownsFillFiveSlotsThenEachAddsAKey ()
+	{
+		Game.Play ("newGameplay", 1f);
+		for (int i = 0; i < 7; i++)
+			PlayerStatus.GetCrown (true);
+		Host.Run (0.1f);
+		Assert.Equal (5, PlayerStatus.currentCrown);
+		Assert.Equal (3, CoinKey.keyCount);
+		Assert.Equal (3, GameData.key);
+		Assert.Equal ("X 3", GameObject.Find ("KeyText").GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.True (PlayerStatus.crownUI.GetChild (5).gameObject.activeSelf);
+		PlayerStatus.ClearCrown ();
+		Assert.Equal (5, CrownControl.LoadCrown (1));
+		Assert.False (PlayerStatus.crownUI.GetChild (5).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void J6_BossSceneNeedsFiftyCrowns ()
+	{
+		Game.Play ("SelectPet", 0.1f);
+		var map = GameObject.Find ("WorldMap").GetComponent<SelectWorld> ();
+		map.BossScene ();
+		Assert.True (map.crowncheck.activeSelf);
+		for (int i = 1; i <= 10; i++)
+			PlayerPrefs.SetInt ("crown1" + i, 5);
+		map.BossScene ();
+		Host.Run (0.1f);
+		Assert.Equal ("boss", Application.loadedLevelName);
 	}
 }
