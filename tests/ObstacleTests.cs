@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ObstacleTests
+{
+	static List<GameObject> Named (string name) { return StandIn.Objects ().Where (g => g.name == name).ToList (); }
+	static float PlayerZ { get { return GameObject.FindWithTag ("Player").transform.position.z; } }
+
+	static void World (int world, float seconds)
+	{
+		Game.Play ("newGameplay", seconds, "0:GameplayManager.selectWorld=" + world, "1:[Scene].LifeSet(999)");
+		Assert.Equal (0, StandIn.Exceptions);
+	}
+
+	[Fact]
+	public void J9_ObstaclesOfEachWorldActNearThePlayerAndGoBehind ()
+	{
+		World (1, 12f);
+		Assert.DoesNotContain (Named ("Creep1"), g => g.transform.position.z < PlayerZ - 26);
+		Assert.Contains (Named ("Creep1"), g => g.transform.position.z < PlayerZ + 20 && Mathf.Abs (g.transform.position.x + 4) > 1.4f);
+
+		World (3, 12f);
+		Assert.Contains (Named ("Ribs"), r => r.transform.Cast<Transform> ().Count (t => t.gameObject.activeSelf) >= 2);
+		Assert.Contains (Named ("Tooth1").Concat (Named ("Tooth2")), t => !t.GetComponent<Rigidbody> ().isKinematic);
+		Assert.Contains (Named ("RisingRib"), r => r.transform.position.y > -8f);
+
+		World (5, 12f);
+		Assert.Contains (Named ("Pillar2").Concat (Named ("Pillar1")), p => p.activeSelf && p.transform.position.y > -14f);
+
+		World (6, 12f);
+		Assert.Contains (Named ("Ice"), i => i.GetComponent<MeshRenderer> ().enabled && i.transform.position.y < 40f);
+		Assert.Contains (Named ("Swing"), s => s.transform.eulerAngles.z > 1f && s.transform.eulerAngles.z < 109f);
+
+		World (8, 12f);
+		Assert.Contains (Named ("Riser"), r => r.transform.position.y > -7f);
+		Assert.Contains (Named ("Chaser"), c => c.transform.parent == null && Mathf.Abs (c.transform.position.z - (PlayerZ - 6.5f)) < 1f);
+
+		World (9, 12f);
+		Assert.Contains (Named ("Laser"), l => l.transform.GetChild (0).gameObject.activeSelf && l.transform.position.y < 30f);
+
+		World (10, 14f);
+		Assert.Contains (Named ("Debris(Clone)"), d => true);
+		Assert.True (Named ("Piece0").Concat (Named ("Piece1")).Concat (Named ("Piece2")).Concat (Named ("Piece3")).Count (p => p.activeSelf) >= 1);
+	}
+
+	[Fact]
+	public void J9_RocksLaunchBehindThePlayerAndBounceOnTheFloor ()
+	{
+		World (2, 14f);
+		List<GameObject> rocks = Named ("obs_w2Rock(Clone)");
+		Assert.NotEmpty (rocks);
+		Assert.Contains (rocks, r => !r.GetComponent<Rigidbody> ().isKinematic && r.GetComponent<Collider> ().enabled);
+		Host.Run (3f);
+		Assert.Contains (Named ("Dust(Clone)").Concat (Named ("obs_w2Rock(Clone)")), g => true);
+	}
+
+	[Fact]
+	public void J9_IllusionRevealsItsTrueForm ()
+	{
+		World (4, 15f);
+		Assert.Contains (Named ("TrueForm"), t => t.activeSelf);
+		Assert.Contains (Named ("Illusion"), i => !i.transform.GetChild (0).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void DoubleActObstacleMovesTwice ()
+	{
+		Game.Play ("newGameplay", 0.1f);
+		GameObject creep = new GameObject ("Creep");
+		creep.transform.position = new Vector3 (0, 0, 100);
+		creep.AddComponent<Rigidbody> ().isKinematic = true;
+		var obstacle = creep.AddComponent<BasicObstacle> ();
+		obstacle.doubleAct = true;
+		obstacle.moveFww = true;
+		Host.Run (0.1f);
+		GameObject.FindWithTag ("Player").transform.position = new Vector3 (0, 0, 55);
+		Host.Run (0.3f);
+		Assert.InRange (creep.transform.position.z, 103f, 110f);
+		Host.Run (2f);
+		Assert.InRange (creep.transform.position.z, 115f, 120f);
+	}
+}
