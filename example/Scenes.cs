@@ -598,7 +598,7 @@ public static class Scenes
 		select.crowncheck = O ("CrownCheck", map, null, false);
 		Add<AudioSource> (map);
 		Add<DiffSelect> (O ("Difficulty", map));
-		Add<SceneLoader> (O ("Loader")).sceneToLoad = "PetWorld";
+		Add<SceneLoader> (O ("PetWorldButton")).sceneToLoad = "PetWorld";
 		Add<tutorialbutton> (O ("TutorialButton"));
 		Add<SwitchSelection> (O ("Switch"));
 	}

@@ -9,6 +9,8 @@ static class Game
 {
 	public static void Play (string scene, float seconds, params string[] calls)
 	{
+		foreach (GameObject kept in StandIn.Objects ().Where (g => g.transform.parent == null))
+			Object.Destroy (kept);
 		PlayerPrefs.DeleteAll ();
 		Infinario.Infinario.Events.Clear ();
 		Host.Output.Clear ();
