@@ -17,7 +17,7 @@ public static class Host
 	static string lastLog;
 	static int repeats, frame;
 	static GameServer server;
-	static bool registered;
+	static bool registered, serverOff;
 
 	static void Print (string line)
 	{
@@ -54,7 +54,7 @@ public static class Host
 			StandIn.SceneLoaded += name => {
 				Flush ();
 				Print ("[scene] " + name);
-				if (name == "TestAPI" && server == null) {
+				if (name == "TestAPI" && server == null && !serverOff) {
 					server = new GameServer (0);
 					PlayerPrefs.SetString ("APIBaseURL", server.Url);
 				}
@@ -68,6 +68,9 @@ public static class Host
 			calls.Add (new KeyValuePair<float, string> (float.Parse (a.Substring (0, colon), CultureInfo.InvariantCulture), a.Substring (colon + 1)));
 		}
 		frame = 0;
+		lastLog = null;
+		repeats = 0;
+		serverOff = false;
 		DoCalls (0f);
 		StandIn.Load (scene);
 	}
@@ -148,8 +151,10 @@ public static class Host
 				Input.SetMouse (new Vector3 (F (v [0]), F (v [1]), 0), v [2]);
 			else if (key == "touch")
 				Input.AddTouch (new Touch { position = new Vector2 (F (v [0]), F (v [1])), deltaPosition = new Vector2 (F (v [2]), F (v [3])), phase = (TouchPhase)Enum.Parse (typeof(TouchPhase), v [4], true) });
-			else if (key == "server" && value == "off" && server != null) {
-				server.Dispose ();
+			else if (key == "server" && value == "off") {
+				serverOff = true;
+				if (server != null)
+					server.Dispose ();
 				server = null;
 			} else if (key.StartsWith ("PlayerPrefs."))
 				PlayerPrefs.SetInt (key.Substring (12), int.Parse (value));

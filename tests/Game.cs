@@ -22,6 +22,7 @@ static class Game
 		PlayerStatus.acoTime = 0;
 		GameData.CurrentPet = GameData.CurrentPilot = GameData.key = 0;
 		UserData.diff = 1;
+		UserData.isPet = new int[14];
 		SkyboxControl.changing = SkyBonusControl.changing = false;
 		AudioManager.mainBGM = 1;
 		PlayerControl.bonus = PlayerControl.bonusBGM = false;
@@ -32,6 +33,16 @@ static class Game
 		Random.InitState (1);
 		Host.Start (scene, calls);
 		Host.Run (seconds);
+	}
+
+	// Runs frames until the condition holds (an answer from another thread), for at most ten seconds.
+	public static void RunUntil (System.Func<bool> condition)
+	{
+		var clock = System.Diagnostics.Stopwatch.StartNew ();
+		while (!condition () && clock.Elapsed.TotalSeconds < 10) {
+			Host.Run (0.1f);
+			System.Threading.Thread.Sleep (5);
+		}
 	}
 
 	public static GameObject Find (string name) { return StandIn.Objects ().First (g => g.name == name); }

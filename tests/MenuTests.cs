@@ -155,7 +155,7 @@ public class SelectionTests
 		Host.Run (1f);
 		Assert.True (Tabmenu.tabpilot);
 		Assert.Single (StandIn.Objects (), g => g.name == "PilotPreview(Clone)");
-		Assert.Empty (StandIn.Objects ().Where (g => g.name == "PilotExp(Clone)"));
+		Assert.DoesNotContain (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
 		Host.Run (1.5f);
 		Assert.Single (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
 		Assert.True (Game.Find ("TabMenu").transform.position.x < start.x);
