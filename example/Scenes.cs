@@ -258,6 +258,9 @@ public static class Scenes
 			O ("Base", joy);
 			Add<SpriteRenderer> (O ("Stick", joy));
 		}
+		GameObject crown = O ("CrownModel");
+		Add<MeshRenderer> (crown).materials = Materials (2);
+		Add<CrownColor> (crown).cColor = Enumerable.Range (0, 10).Select (i => new Color (1, 0.1f * i, 0)).ToArray ();
 		GameObject crownUI = O ("CrownUI", null, "CrownUI");
 		Add<CrownSprite> (crownUI).cr = Sprites (10);
 		O ("Frame", crownUI);
@@ -383,6 +386,9 @@ public static class Scenes
 			Asset ("Strike", typeof(Destroy)),
 			Bullet ("Trail", "gun", 1)
 		};
+		GameObject wave = O ("Wave", sc.bullet [3]);
+		Add<Shockwave> (wave);
+		Add<BoxCollider> (wave).isTrigger = true;
 		sc.grunt = Clips (4);
 		sc.skillSFX = Clips (20);
 		var range = Add<BoxCollider> (skill);
@@ -390,8 +396,12 @@ public static class Scenes
 		range.size = new Vector3 (1, 1, 10);
 		Add<AudioSource> (skill);
 		Add<AudioSource> (O ("SkillSound", skill));
-		O ("Slash", player);
-		O ("Spare3", player);
+		Add<SwordSkill> (O ("Slash", player));
+		GameObject check = O ("SkillCheck", player);
+		Add<CheckSkillTrigger> (check);
+		var checkBox = Add<BoxCollider> (check);
+		checkBox.isTrigger = true;
+		checkBox.size = new Vector3 (10, 5, 30);
 		O ("Spare4", player);
 		Add<ParticleSystem> (O ("BonusParticle", player, null, false));
 		control.slidetarget = At (O ("SlideTarget", player), 0, 0, 0).transform;

@@ -285,3 +285,15 @@ public class CrownTests
 		Assert.Equal ("boss", Application.loadedLevelName);
 	}
 }
+
+public class CrownLookTests
+{
+	[Fact]
+	public void CrownsTakeTheWorldsColourAndSprite ()
+	{
+		Game.Play ("newGameplay", 0.1f, "0:GameplayManager.selectWorld=3");
+		Assert.Equal (0.2f, GameObject.Find ("CrownModel").GetComponent<Renderer> ().materials [1].color.g, 3);
+		Assert.Equal ("sprite2", PlayerStatus.crownUI.GetChild (1).GetComponent<UnityEngine.UI.Image> ().sprite.name);
+		Assert.Equal ("Monster2", GameObject.Find ("Monsters").transform.Cast<Transform> ().Single (t => t.gameObject.activeSelf).name);
+	}
+}

@@ -151,3 +151,46 @@ public class SkillTests
 		Assert.True (Boss.takedamage);
 	}
 }
+
+public class SkillEffectTests
+{
+	[Fact]
+	public void ShockwaveGrowsKnocksObstaclesAndGoes ()
+	{
+		Game.Play ("newGameplay", 0.1f);
+		GameObject trail = Object.Instantiate ((GameObject)GameObject.Find ("Skill").GetComponent<SkillControl> ().bullet [3]);
+		trail.GetComponent<BasicBullet> ().enabled = false;
+		GameObject rock = new GameObject ("Rock");
+		rock.tag = "Obstacle";
+		rock.transform.position = trail.transform.position + new Vector3 (0, 0, 20);
+		rock.AddComponent<BoxCollider> ();
+		rock.AddComponent<Rigidbody> ().isKinematic = true;
+		Host.Run (0.75f);
+		Assert.InRange (trail.transform.Find ("Wave").localScale.x, 140f, 160f);
+		Assert.False (rock.GetComponent<Rigidbody> ().isKinematic);
+		Host.Run (0.8f);
+		Assert.True (trail == null);
+	}
+
+	[Fact]
+	public void SlashRestartsAtThePlayerAndFliesBack ()
+	{
+		Game.Play ("newGameplay", 0.5f);
+		Transform slash = GameObject.Find ("Slash").transform;
+		Assert.True (slash.localPosition.z < -30f);
+		slash.gameObject.SetActive (false);
+		slash.gameObject.SetActive (true);
+		Assert.Equal (Vector3.zero, slash.localPosition);
+	}
+
+	[Fact]
+	public void PilotFiveCountsObstaclesEnteringItsRange ()
+	{
+		TwoSideControl.countUseSkill = 0;
+		Game.Play ("newGameplay", 12f, "0:GameData.CurrentPilot=5", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
+		Assert.True (TwoSideControl.countUseSkill > 0);
+		int count = TwoSideControl.countUseSkill;
+		Game.Play ("newGameplay", 12f, "0:GameData.CurrentPilot=4", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
+		Assert.Equal (count, TwoSideControl.countUseSkill);
+	}
+}

@@ -190,6 +190,10 @@ namespace UnityEngine
 					continue;
 				Vector3 ce, e;
 				c.Bounds (out ce, out e);
+				// As in the engine, a ray that starts inside a box does not hit it.
+				Vector3 d0 = origin - ce;
+				if (Mathf.Abs (d0.x) <= e.x && Mathf.Abs (d0.y) <= e.y && Mathf.Abs (d0.z) <= e.z)
+					continue;
 				float near = 0, far = best;
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++) {
