@@ -20,6 +20,18 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void EverySceneRunsTenSecondsWithoutAnException ()
+	{
+		foreach (string scene in new [] { "SelectPet", "PreLoadGameplay", "newGameplay", "Tutorial", "3D_Demo", "boss", "Splash", "PetWorld", "TestAPI" }) {
+			Game.Play (scene, 10f);
+			Assert.True (StandIn.Exceptions == 0, scene + ": " + string.Join ("\n", Host.Output));
+		}
+		Host.Finish ();
+		Game.Play ("boss", 0.1f);
+		Assert.Equal (7, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void J1_WorldFourStreamsItsSectionsAndTheNextWorldFollows ()
 	{
 		Game.Play ("newGameplay", 3f, "0:GameplayManager.selectWorld=4", "1:[Scene].LifeSet(999)", "4:[Scene].SetSpeed(3)");

@@ -100,7 +100,6 @@ namespace UnityEngine
 		public float volume = 1f, pitch = 1f;
 		public AudioClip lastOneShot;
 		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
 		public void PlayOneShot (AudioClip c) { lastOneShot = c; }
 	}
 

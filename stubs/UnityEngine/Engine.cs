@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static List<GameObject> Objects () { return GameObject.Live (); }
 
 		internal static int SceneIndex (string name) { return scenes.IndexOf (name); }
-		internal static string SceneName (int index) { return index >= 0 && index < scenes.Count ? scenes [index] : null; }
 
 		internal static AsyncOperation RequestLoad (string name)
 		{
@@ -235,7 +234,6 @@ namespace UnityEngine
 		internal string scene;
 		public bool allowSceneActivation = true;
 		public bool isDone;
-		public float progress { get { return isDone ? 1f : 0.9f; } }
 	}
 
 	public static class Time
@@ -258,7 +256,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return StandIn.loadedScene; } }
 		public static int loadedLevel { get { return StandIn.SceneIndex (StandIn.loadedScene); } }
 		public static void LoadLevel (string name) { StandIn.RequestLoad (name); }
-		public static void LoadLevel (int index) { StandIn.RequestLoad (StandIn.SceneName (index) ?? index.ToString ()); }
 		public static AsyncOperation LoadLevelAsync (string name) { return StandIn.RequestLoad (name); }
 	}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
-		public float magnitude { get { return Mathf.Sqrt (x * x + y * y); } }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
@@ -139,7 +138,7 @@ namespace UnityEngine
 			return AngleAxis (Mathf.Acos (d) * Mathf.Rad2Deg, Vector3.Cross (from, to));
 		}
 
-		public static Quaternion LookRotation (Vector3 forward, Vector3 up)
+		internal static Quaternion LookRotation (Vector3 forward, Vector3 up)
 		{
 			forward = forward.normalized;
 			if (forward == Vector3.zero)
@@ -152,8 +151,6 @@ namespace UnityEngine
 			float angle = Mathf.Atan2 (Vector3.Dot (Vector3.Cross (curUp, wantedUp), forward), Vector3.Dot (curUp, wantedUp)) * Mathf.Rad2Deg;
 			return AngleAxis (angle, forward) * q1;
 		}
-
-		public static Quaternion LookRotation (Vector3 forward) { return LookRotation (forward, Vector3.up); }
 
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
 		{
@@ -214,7 +211,6 @@ namespace UnityEngine
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
-		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }

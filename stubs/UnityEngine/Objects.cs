@@ -516,7 +516,7 @@ namespace UnityEngine
 		public void LookAt (Vector3 target, Vector3 worldUp) { rotation = Quaternion.LookRotation (target - position, worldUp); }
 	}
 
-	public class UnityException : Exception
+	internal class UnityException : Exception
 	{
 		public UnityException (string message) : base (message) { }
 	}

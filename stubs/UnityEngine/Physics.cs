@@ -15,21 +15,21 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
+		internal Vector3 angularVelocity;
 		public bool isKinematic, useGravity = true;
-		public float mass = 1f;
 		public RigidbodyConstraints constraints;
 
 		public void AddForce (Vector3 force)
 		{
 			if (!isKinematic)
-				velocity += force / mass * Time.fixedDeltaTime;
+				velocity += force * Time.fixedDeltaTime;
 		}
 
 		public void AddTorque (Vector3 torque)
 		{
 			if (!isKinematic)
-				angularVelocity += torque / mass * Time.fixedDeltaTime;
+				angularVelocity += torque * Time.fixedDeltaTime;
 		}
 
 		internal void Integrate (float dt)
@@ -95,7 +95,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint (float d) { return origin + direction * d; }
 	}
 
 	public struct RaycastHit
