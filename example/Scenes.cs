@@ -45,8 +45,12 @@ public static class Scenes
 		var go = new GameObject (name);
 		if (tag != null)
 			go.tag = tag;
-		if (parent != null)
+		if (parent != null) {
 			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+			go.transform.localRotation = Quaternion.identity;
+			go.transform.localScale = Vector3.one;
+		}
 		if (!active)
 			go.SetActive (false);
 		return go;

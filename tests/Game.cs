@@ -12,6 +12,8 @@ static class Game
 		foreach (GameObject kept in StandIn.Objects ().Where (g => g.transform.parent == null))
 			Object.Destroy (kept);
 		PlayerPrefs.DeleteAll ();
+		Input.SetMouse (Vector3.zero, "up");
+		PlayerFlip.jump = false;
 		Infinario.Infinario.Events.Clear ();
 		Host.Output.Clear ();
 		Time.timeScale = 1;

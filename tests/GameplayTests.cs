@@ -100,9 +100,9 @@ public class SteerTests
 	{
 		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)", "12:Player.Flick(-1)");
 		Host.Run (2f);
-		Assert.Equal (-2.5f, Player.transform.position.x, 2);
+		Assert.Equal (-2f, Player.transform.position.x, 2);
 		Host.Run (1f);
-		Assert.Equal (-2.5f, Player.transform.position.x, 2);
+		Assert.Equal (-2f, Player.transform.position.x, 2);
 	}
 
 	[Fact]
@@ -135,11 +135,11 @@ public class SteerTests
 	[Fact]
 	public void J3_DragRailMovesThePlayerAndADragUpRollsIt ()
 	{
-		Game.Play ("newGameplay", 12.5f, "0:PlayerPrefs.isDrag=0", "0:PlayerControl.isDragControl=0", "12:mouse=1200,100,down", "12.1:mouse=1200,100,hold");
+		Game.Play ("newGameplay", 12.5f, "0:PlayerControl.isDragControl=0", "1:[Scene].LifeSet(99)", "12:mouse=1200,100,down", "12.1:mouse=1200,100,hold");
 		Host.Run (3f);
 		Assert.True (Player.transform.position.x > 1.5f);
 		Assert.Equal (1.4f, GameObject.FindWithTag ("Slider").transform.GetChild (1).localPosition.x, 2);
-		Host.Start ("newGameplay", "12:mouse=100,600,down", "12.1:mouse=100,600,hold");
+		Host.Start ("newGameplay", "1:[Scene].LifeSet(99)", "12:mouse=100,600,down", "12.1:mouse=100,600,hold");
 		Host.Run (12.2f);
 		Assert.True (PlayerFlip.jump);
 		Assert.Equal (1, PlayerFlip.rotateWay);

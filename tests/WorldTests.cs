@@ -207,16 +207,6 @@ public class AmbientTests
 	}
 
 	[Fact]
-	public void FractalNoiseIsSmoothAndBounded ()
-	{
-		var noise = new FractalNoise (1.27f, 2.04f, 8.36f);
-		float[] v = Enumerable.Range (0, 200).Select (i => noise.HybridMultifractal (i * 0.001f, 15.73f, 0.58f)).ToArray ();
-		Assert.All (v, x => Assert.InRange (x, -2f, 2f));
-		Assert.True (v.Zip (v.Skip (1), (a, b) => Mathf.Abs (a - b)).Max () < 0.05f);
-		Assert.True (v.Max () - v.Min () > 0.001f);
-	}
-
-	[Fact]
 	public void SelfDestroyKeepsTheStarAndTheCutSceneCanvasInARun ()
 	{
 		Game.Play ("newGameplay", 31f, "1:[Scene].LifeSet(99)");

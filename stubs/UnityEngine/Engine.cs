@@ -52,6 +52,7 @@ namespace UnityEngine
 		// Stand-in only: loads a scene at once (the host's start).
 		public static void Load (string name)
 		{
+			pending = null;
 			foreach (GameObject go in GameObject.Live ())
 				if (go.transform.parent == null && !go.keep)
 					go.DestroyTree ();

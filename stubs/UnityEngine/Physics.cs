@@ -187,21 +187,22 @@ namespace UnityEngine
 			foreach (Collider c in Colliders ()) {
 				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
-				Vector3 ce, e;
-				c.Bounds (out ce, out e);
-				// As in the engine, a ray that starts inside a box does not hit it.
-				Vector3 d0 = origin - ce;
-				if (Mathf.Abs (d0.x) <= e.x && Mathf.Abs (d0.y) <= e.y && Mathf.Abs (d0.z) <= e.z)
+				// The ray in the box's own axes; as in the engine, a ray that starts inside a box does not hit it.
+				Quaternion back = Quaternion.Inverse (c.transform.rotation);
+				Vector3 e = Vector3.Scale (c.Size, c.transform.lossyScale) * 0.5f;
+				Vector3 o = back * (origin - c.transform.TransformPoint (c.Center)), dir = back * direction;
+				e = new Vector3 (Mathf.Abs (e.x), Mathf.Abs (e.y), Mathf.Abs (e.z));
+				if (Mathf.Abs (o.x) <= e.x && Mathf.Abs (o.y) <= e.y && Mathf.Abs (o.z) <= e.z)
 					continue;
 				float near = 0, far = best;
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++) {
-					float o = origin [i] - ce [i], d = direction [i];
+					float oi = o [i], d = dir [i];
 					if (Mathf.Abs (d) < 1e-8f) {
-						miss = Mathf.Abs (o) > e [i];
+						miss = Mathf.Abs (oi) > e [i];
 						continue;
 					}
-					float t1 = (-e [i] - o) / d, t2 = (e [i] - o) / d;
+					float t1 = (-e [i] - oi) / d, t2 = (e [i] - oi) / d;
 					near = Mathf.Max (near, Mathf.Min (t1, t2));
 					far = Mathf.Min (far, Mathf.Max (t1, t2));
 					miss = near > far;
