@@ -145,6 +145,8 @@ public static class Host
 			string[] v = value.Split (',');
 			if (key == "watch")
 				watched.Add (value);
+			else if (key == "seed")
+				UnityEngine.Random.InitState (int.Parse (value));
 			else if (key == "key")
 				Input.SetKeyUp ((KeyCode)Enum.Parse (typeof(KeyCode), value));
 			else if (key == "mouse")

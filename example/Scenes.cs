@@ -490,7 +490,7 @@ public static class Scenes
 			next.ui = ui;
 			next.uic = crowns;
 		}
-		GameObject end = At (O ("End", t), 0, 0, 400);
+		GameObject end = At (O ("TutorialEnd", t), 0, 0, 400);
 		var endBox = Add<BoxCollider> (end);
 		endBox.isTrigger = true;
 		endBox.size = new Vector3 (14, 10, 2);

@@ -37,6 +37,21 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void TheTutorialEndLoadsTheMenuAndSkipDoesToo ()
+	{
+		Game.Play ("Tutorial", 0.1f);
+		var end = Game.Find ("TutorialEnd").GetComponent<loadScene> ();
+		end.SendMessage ("OnTriggerEnter", GameObject.FindWithTag ("Player").GetComponent<Collider> ());
+		Assert.True (end.fadeblack.activeSelf);
+		Host.Run (0.1f);
+		Assert.Equal ("SelectPet", Application.loadedLevelName);
+		Game.Play ("Tutorial", 0.1f);
+		Game.Find ("TutorialEnd").GetComponent<loadScene> ().skip ();
+		Host.Run (0.1f);
+		Assert.Equal ("SelectPet", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void TutorialPagesTurnAndHideTheirEndButtons ()
 	{
 		Game.Play ("Tutorial", 0.1f);
