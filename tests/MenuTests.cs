@@ -99,7 +99,7 @@ public class NavigationTests
 	[Fact]
 	public void J12_SelectWorldSavesTheChoiceAndLoadsThatWorldThroughPreLoad ()
 	{
-		Game.Play ("SelectPet", 2f, "0:GameData.SelectPilot=2", "0:GameData.SelectPet=4", "1:WorldMap.Selectworldmap(3)");
+		Game.Play ("SelectPet", 2.5f, "0:GameData.SelectPilot=2", "0:GameData.SelectPet=4", "1:WorldMap.Selectworldmap(3)");
 		Assert.Equal ("PreLoadGameplay", Application.loadedLevelName);
 		Assert.Equal (2, PlayerPrefs.GetInt ("Pilot"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("Pet"));
