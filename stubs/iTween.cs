@@ -34,7 +34,7 @@ public class iTween : MonoBehaviour
 		t.begin = () => setup (t);
 	}
 
-	public static float Ease (EaseType e, float t)
+	static float Ease (EaseType e, float t)
 	{
 		switch (e) {
 		case EaseType.linear: return t;

@@ -49,5 +49,7 @@ static class Game
 
 	public static GameObject Find (string name) { return StandIn.Objects ().First (g => g.name == name); }
 
+	public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+
 	public static bool Printed (string text) { return Host.Output.Any (l => l.Contains (text)); }
 }

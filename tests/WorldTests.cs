@@ -115,8 +115,8 @@ public class PetWorldTests
 		Game.Play ("PetWorld", 0.5f, "0:PlayerPrefs.isPet2=1");
 		Transform pet = Game.Find ("Pet2").transform;
 		Vector3 up = (pet.position - Game.Find ("Planet").transform.position).normalized;
-		Assert.True (Vector3.Dot (pet.up, up) > 0.99f);
-		Assert.True (Vector3.Dot (pet.GetComponent<Rigidbody> ().velocity, up) < 0);
+		Assert.True (Game.Dot (pet.up, up) > 0.99f);
+		Assert.True (Game.Dot (pet.GetComponent<Rigidbody> ().velocity, up) < 0);
 		Assert.Equal (RigidbodyConstraints.FreezeRotation, pet.GetComponent<Rigidbody> ().constraints);
 	}
 }
@@ -204,10 +204,10 @@ public class AmbientTests
 		Assert.Equal (45f, Game.Find ("ring").transform.eulerAngles.z, 0);
 		Transform cam = Camera.main.transform;
 		Transform watcher = Game.Find ("Watcher").transform;
-		Assert.True (Vector3.Dot (watcher.forward, (cam.position - watcher.position).normalized) > 0.999f);
+		Assert.True (Game.Dot (watcher.forward, (cam.position - watcher.position).normalized) > 0.999f);
 		Transform sign = Game.Find ("Sign").transform;
 		Assert.Equal (0f, sign.forward.y, 3);
-		Assert.True (Vector3.Dot (Game.Find ("Glow").transform.forward, cam.forward) < -0.999f);
+		Assert.True (Game.Dot (Game.Find ("Glow").transform.forward, cam.forward) < -0.999f);
 		Assert.Equal (1f, Game.Find ("Scroller").GetComponent<Renderer> ().material.GetTextureOffset ("_MainTex").x, 1);
 		Assert.Equal (5f, Game.Find ("Arrow").transform.position.z, 1);
 		Assert.NotEqual (Vector3.zero, Game.Find ("Wobbler").transform.localPosition);

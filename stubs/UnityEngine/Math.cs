@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
-		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+		internal float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return Mathf.Sqrt (sqrMagnitude); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; } }
@@ -45,8 +45,8 @@ namespace UnityEngine
 		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () << 2 ^ z.GetHashCode () >> 2; }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		internal static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDelta)
@@ -118,9 +118,9 @@ namespace UnityEngine
 			return a < 0 ? a + 360f : a;
 		}
 
-		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 
-		public static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		internal static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
 		public static Quaternion FromToRotation (Vector3 from, Vector3 to)
 		{
@@ -177,7 +177,7 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
-		public static Color white { get { return new Color (1, 1, 1); } }
+		internal static Color white { get { return new Color (1, 1, 1); } }
 		public static Color black { get { return new Color (0, 0, 0); } }
 		public static Color red { get { return new Color (1, 0, 0); } }
 		public static Color green { get { return new Color (0, 1, 0); } }
@@ -198,19 +198,19 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Asin (float f) { return (float)Math.Asin (f); }
-		public static float Acos (float f) { return (float)Math.Acos (Clamp (f, -1f, 1f)); }
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
+		internal const float PI = (float)Math.PI;
+		internal const float Deg2Rad = PI / 180f;
+		internal const float Rad2Deg = 180f / PI;
+		internal static float Sin (float f) { return (float)Math.Sin (f); }
+		internal static float Cos (float f) { return (float)Math.Cos (f); }
+		internal static float Asin (float f) { return (float)Math.Asin (f); }
+		internal static float Acos (float f) { return (float)Math.Acos (Clamp (f, -1f, 1f)); }
+		internal static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
+		internal static float Sqrt (float f) { return (float)Math.Sqrt (f); }
+		internal static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
+		internal static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }

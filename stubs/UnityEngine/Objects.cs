@@ -300,7 +300,7 @@ namespace UnityEngine
 					StandIn.Call (this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && gameObject.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return m_enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction
@@ -338,8 +338,6 @@ namespace UnityEngine
 			StandIn.Resume (this, c);
 			return c;
 		}
-
-		public void StopAllCoroutines () { coroutines.Clear (); }
 
 		public static void print (object message) { Debug.Log (message); }
 	}
@@ -406,7 +404,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return parentValue_ == null ? this : parentValue_.root; } }
+		internal Transform root { get { return parentValue_ == null ? this : parentValue_.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int i)
 		{
@@ -439,7 +437,7 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; eulerHint = null; } }
 		public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
 
-		public Vector3 lossyScale {
+		internal Vector3 lossyScale {
 			get { return parentValue_ == null ? localScaleValue : Vector3.Scale (parentValue_.lossyScale, localScaleValue); }
 		}
 
@@ -479,9 +477,9 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
+		internal Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 
-		public Vector3 InverseTransformPoint (Vector3 p)
+		internal Vector3 InverseTransformPoint (Vector3 p)
 		{
 			Vector3 s = lossyScale, l = Quaternion.Inverse (rotation) * (p - position);
 			return new Vector3 (l.x / s.x, l.y / s.y, l.z / s.z);

@@ -52,7 +52,7 @@ namespace UnityEngine
 		public bool enabled = true, isTrigger;
 		internal virtual Vector3 Center { get { return Vector3.zero; } }
 		internal virtual Vector3 Size { get { return Vector3.one; } }
-		public Rigidbody attachedRigidbody {
+		internal Rigidbody attachedRigidbody {
 			get {
 				for (Transform t = transform; t != null; t = t.parent) {
 					Rigidbody r = t.gameObject.GetComponent<Rigidbody> ();
