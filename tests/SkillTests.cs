@@ -84,9 +84,35 @@ public class SkillTests
 	[Fact]
 	public void J8_NinjaThrowsOnHitsAndEveryFifthIsAVolley ()
 	{
-		Game.Play ("newGameplay", 40f, "0:GameData.CurrentPilot=8", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
-		Assert.True (SkillControl.ult8C < 5 || StandIn.Objects ().Any (g => g.name == "Shuriken 1(Clone)"));
-		Assert.True (SkillControl.cd > 0f || SkillControl.ninjaC == 1);
+		Game.Play ("newGameplay", 25f, "0:GameData.CurrentPilot=8", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
+		var skill = GameObject.Find ("Skill").GetComponent<SkillControl> ();
+		GameObject.Find ("[Scene]").GetComponent<SceneControl> ().enabled = false;
+		foreach (GameObject old in StandIn.Objects ().Where (g => g.tag == "Obstacle" || g.name == "Shuriken 1(Clone)").ToList ())
+			Object.Destroy (old);
+		Host.Run (3f);
+		SkillControl.ninjaC = 1;
+		SkillControl.ult8C = 3;
+		skill.SendMessage ("OnTriggerEnter", Rock ());
+		Assert.Equal (2, SkillControl.ult8C);
+		Assert.Equal (0, SkillControl.ninjaC);
+		Assert.Single (StandIn.Objects (), g => g.name == "Shuriken 1(Clone)");
+		skill.SendMessage ("OnTriggerEnter", Rock ());
+		Assert.Equal (2, SkillControl.ult8C);
+		Host.Run (3f);
+		SkillControl.ninjaC = 1;
+		SkillControl.ult8C = 1;
+		skill.SendMessage ("OnTriggerEnter", Rock ());
+		Host.Run (1.2f);
+		Assert.Equal (5, SkillControl.ult8C);
+		Assert.Equal (9, StandIn.Objects ().Count (g => g.name == "Shuriken 1(Clone)"));
+	}
+
+	static Collider Rock ()
+	{
+		GameObject rock = new GameObject ("Rock");
+		rock.tag = "Obstacle";
+		rock.AddComponent<Rigidbody> ().isKinematic = true;
+		return rock.AddComponent<BoxCollider> ();
 	}
 
 	[Fact]
