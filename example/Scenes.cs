@@ -680,6 +680,7 @@ public static class Scenes
 		var world = Add<PetWorld> (planet);
 		world.theWorld = planet;
 		world.layer = 1 << 8;
+		Add<BoxCollider> (planet).size = new Vector3 (20, 20, 20);
 		GameObject rock = At (O ("Rock", planet), 0, 10.5f, 12);
 		rock.layer = 8;
 		Add<BoxCollider> (rock).size = new Vector3 (6, 3, 2);
@@ -688,6 +689,7 @@ public static class Scenes
 			GameObject pet = At (O ("Pet" + i, planet, i == 0 ? "pet" : null, false), 3 * (i % 5) - 6, 10.5f, 0);
 			Add<Animation> (pet);
 			Add<Rigidbody> (pet).useGravity = false;
+			Add<BoxCollider> (pet);
 			Add<PetAnimationState> (pet).state = PetAnimationState.State.Walk;
 			Add<AiController> (pet);
 			Add<FauxGravityBody> (pet).attractor = attractor;

@@ -116,7 +116,8 @@ public class PetWorldTests
 		Transform pet = Game.Find ("Pet2").transform;
 		Vector3 up = (pet.position - Game.Find ("Planet").transform.position).normalized;
 		Assert.True (Game.Dot (pet.up, up) > 0.99f);
-		Assert.True (Game.Dot (pet.GetComponent<Rigidbody> ().velocity, up) < 0);
+		Host.Run (2f);
+		Assert.InRange (pet.position.y, 10f, 11.5f);
 		Assert.Equal (RigidbodyConstraints.FreezeRotation, pet.GetComponent<Rigidbody> ().constraints);
 	}
 }

@@ -158,8 +158,38 @@ namespace UnityEngine
 					now.Add (key);
 					if (!touching.Contains (key))
 						Contact (a.c, b.c, trigger);
+					if (!trigger)
+						Separate (ra, a.min, a.max, rb, b.min, b.max);
 				}
 			touching = now;
+		}
+
+		// A moving body is pushed out of a box it sinks into, along the axis of least overlap; it
+		// loses its speed into that box, and some of its speed along it.
+		static void Separate (Rigidbody ra, Vector3 amin, Vector3 amax, Rigidbody rb, Vector3 bmin, Vector3 bmax)
+		{
+			bool aMoves = ra != null && !ra.isKinematic, bMoves = rb != null && !rb.isKinematic;
+			if (aMoves == bMoves)
+				return;
+			Rigidbody body = aMoves ? ra : rb;
+			int axis = 0;
+			float depth = float.MaxValue, sign = 1;
+			for (int i = 0; i < 3; i++) {
+				float overlap = Mathf.Min (amax [i], bmax [i]) - Mathf.Max (amin [i], bmin [i]);
+				if (overlap < depth) {
+					depth = overlap;
+					axis = i;
+					sign = (amin [i] + amax [i]) - (bmin [i] + bmax [i]) >= 0 ? 1 : -1;
+				}
+			}
+			if (!aMoves)
+				sign = -sign;
+			Vector3 push = Vector3.zero;
+			push [axis] = sign * depth;
+			body.transform.position += push;
+			Vector3 v = body.velocity * 0.9f;
+			v [axis] = body.velocity [axis] * sign < 0 ? 0 : body.velocity [axis];
+			body.velocity = v;
 		}
 
 		static void Contact (Collider a, Collider b, bool trigger)
