@@ -92,16 +92,16 @@ public class SkillTests
 		Host.Run (3f);
 		SkillControl.ninjaC = 1;
 		SkillControl.ult8C = 3;
-		skill.SendMessage ("OnTriggerEnter", Rock ());
+		skill.gameObject.SendMessage ("OnTriggerEnter", Rock ());
 		Assert.Equal (2, SkillControl.ult8C);
 		Assert.Equal (0, SkillControl.ninjaC);
 		Assert.Single (StandIn.Objects (), g => g.name == "Shuriken 1(Clone)");
-		skill.SendMessage ("OnTriggerEnter", Rock ());
+		skill.gameObject.SendMessage ("OnTriggerEnter", Rock ());
 		Assert.Equal (2, SkillControl.ult8C);
 		Host.Run (3f);
 		SkillControl.ninjaC = 1;
 		SkillControl.ult8C = 1;
-		skill.SendMessage ("OnTriggerEnter", Rock ());
+		skill.gameObject.SendMessage ("OnTriggerEnter", Rock ());
 		Host.Run (1.2f);
 		Assert.Equal (5, SkillControl.ult8C);
 		Assert.Equal (9, StandIn.Objects ().Count (g => g.name == "Shuriken 1(Clone)"));
@@ -139,7 +139,7 @@ public class SkillTests
 		PlayerStatus.life = 1;
 		PlayerStatus.ActiveInvis (true);
 		SkillControl.cd = 0;
-		skill.SendMessage ("OnTriggerEnter", a.GetComponent<Collider> ());
+		skill.gameObject.SendMessage ("OnTriggerEnter", a.GetComponent<Collider> ());
 		Host.Run (0.2f);
 		Assert.False (body.isKinematic);
 		Assert.False (a.GetComponent<Collider> ().enabled);
@@ -149,7 +149,7 @@ public class SkillTests
 		b.tag = "Obstacle";
 		b.AddComponent<BoxCollider> ();
 		b.AddComponent<Rigidbody> ().isKinematic = true;
-		skill.SendMessage ("OnTriggerEnter", b.GetComponent<Collider> ());
+		skill.gameObject.SendMessage ("OnTriggerEnter", b.GetComponent<Collider> ());
 		Host.Run (0.6f);
 		Assert.Equal (2, PlayerStatus.life);
 	}
@@ -173,7 +173,7 @@ public class SkillTests
 		boss.tag = "Obstacle";
 		Boss.takedamage = false;
 		GameObject arrow = Object.Instantiate ((GameObject)GameObject.Find ("Skill").GetComponent<SkillControl> ().bullet [0]);
-		arrow.transform.GetChild (0).SendMessage ("OnTriggerEnter", boss.AddComponent<BoxCollider> ());
+		arrow.transform.GetChild (0).gameObject.SendMessage ("OnTriggerEnter", boss.AddComponent<BoxCollider> ());
 		Assert.True (Boss.takedamage);
 	}
 }

@@ -41,7 +41,7 @@ public class TutorialTests
 	{
 		Game.Play ("Tutorial", 0.1f);
 		var end = Game.Find ("TutorialEnd").GetComponent<loadScene> ();
-		end.SendMessage ("OnTriggerEnter", GameObject.FindWithTag ("Player").GetComponent<Collider> ());
+		end.gameObject.SendMessage ("OnTriggerEnter", GameObject.FindWithTag ("Player").GetComponent<Collider> ());
 		Assert.True (end.fadeblack.activeSelf);
 		Host.Run (0.1f);
 		Assert.Equal ("SelectPet", Application.loadedLevelName);

@@ -123,8 +123,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool Has (Component c, string method) { return c is MonoBehaviour && Find (c.GetType (), method) != null; }
-
 		// Calls a script's message as the engine does: an exception is logged and the frame goes on.
 		internal static void Call (Component c, string method, object[] args)
 		{
@@ -132,9 +130,7 @@ namespace UnityEngine
 			if (m == null)
 				return;
 			try {
-				object r = m.Invoke (c, m.GetParameters ().Length == 0 ? null : args);
-				if (r is IEnumerator)
-					((MonoBehaviour)c).StartCoroutine ((IEnumerator)r);
+				m.Invoke (c, m.GetParameters ().Length == 0 ? null : args);
 			} catch (Exception e) {
 				Exceptions++;
 				Debug.LogException (e is TargetInvocationException ? e.InnerException : e);
@@ -144,17 +140,8 @@ namespace UnityEngine
 		internal static void Resume (MonoBehaviour b, Coroutine c)
 		{
 			try {
-				while (c.stack.Count > 0) {
-					IEnumerator e = c.stack.Peek ();
-					if (!e.MoveNext ()) {
-						c.stack.Pop ();
-						continue;
-					}
-					if (e.Current is IEnumerator) {
-						c.stack.Push ((IEnumerator)e.Current);
-						continue;
-					}
-					c.waitFor = e.Current;
+				if (c.routine.MoveNext ()) {
+					c.waitFor = c.routine.Current as WaitForSeconds;
 					c.since = Time.time;
 					c.frame = Time.frameCount;
 					return;
@@ -163,21 +150,14 @@ namespace UnityEngine
 				Exceptions++;
 				Debug.LogException (e);
 			}
-			c.done = true;
 			b.coroutines.Remove (c);
 		}
 
 		static bool Ready (Coroutine c)
 		{
-			var w = c.waitFor as WaitForSeconds;
-			if (w != null)
-				return Time.time >= c.since + w.seconds - 1e-4f;
-			var other = c.waitFor as Coroutine;
-			if (other != null)
-				return other.done;
-			var op = c.waitFor as AsyncOperation;
-			if (op != null)
-				return op.isDone;
+			// The scripts yield a WaitForSeconds or null (the next frame).
+			if (c.waitFor != null)
+				return Time.time >= c.since + c.waitFor.seconds - 1e-4f;
 			return Time.frameCount > c.frame;
 		}
 

@@ -269,7 +269,6 @@ namespace UnityEngine
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () where T : class { return gameObject.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () where T : class { return gameObject.GetComponentsInChildren<T> (); }
-		public void SendMessage (string method, object value) { gameObject.SendMessage (method, value); }
 
 		internal virtual void Reset ()
 		{
@@ -305,11 +304,10 @@ namespace UnityEngine
 
 	public class Coroutine : YieldInstruction
 	{
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator> ();
-		internal object waitFor;
+		internal IEnumerator routine;
+		internal WaitForSeconds waitFor;
 		internal float since;
 		internal int frame;
-		internal bool done;
 	}
 
 	public class YieldInstruction { }
@@ -333,7 +331,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			var c = new Coroutine ();
-			c.stack.Push (routine);
+			c.routine = routine;
 			coroutines.Add (c);
 			StandIn.Resume (this, c);
 			return c;
