@@ -344,7 +344,7 @@ public static class Scenes
 		GameObject gem = Asset ("Gem", typeof(SelfDestroy));
 		Add<BonusControl> (bonus).itemPrefab = new [] { coin, gem };
 		Kids (At (O ("ItemAnchor", master), 0, 2, 150), 1, "Glow", false);
-		if (!tutorial && GameplayManager.selectWorld != 10) {
+		if (!tutorial) {
 			var intro = Add<StartCam> (vr);
 			intro.cameraTranform = camPos.transform;
 			intro.cam = vr.transform;

@@ -244,6 +244,11 @@ public class SceneControl : MonoBehaviour {
 	/// </summary>
 	void ChangeWorld(){
 		ItemControl.changeSet = 2;
+		// The ending keeps world 10 for its crown record, speed table and next scene.
+		if (GameplayManager.selectWorld == 10) {
+			endState10 = true;
+			return;
+		}
 		GameplayManager.selectWorld ++;
 		switch (GameplayManager.selectWorld){
 		case 1 :

@@ -23,6 +23,12 @@ public class StartCam : MonoBehaviour
     float lerpTime = 2f;
     void Start()
     {
+        // World 10's intro is FlyCam, which SceneControl starts.
+        if (GameplayManager.selectWorld == 10)
+        {
+            enabled = false;
+            return;
+        }
         player = GameObject.FindWithTag("Player").transform;
         pet = GameObject.FindWithTag("pet").transform;
         rotatePlayer = GameObject.FindWithTag("RotatePlayer").transform;

@@ -68,11 +68,13 @@ public class BoundaryTests
 	[Fact]
 	public void J2_AfterWorldTenTheCrownsAreSavedAndTheRunEndsOnTheMenuOrTheBoss ()
 	{
-		Game.Play ("newGameplay", 45f, "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)", "2:PlayerStatus.GetCrown(true)");
+		string[] run = Enumerable.Repeat ("5:PlayerStatus.GetCrown(true)", 5).Concat (new [] { "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)" }).ToArray ();
+		Game.Play ("newGameplay", 45f, run);
 		Assert.Equal ("SelectPet", Application.loadedLevelName);
-		Assert.True (PlayerPrefs.HasKey ("crown110"));
-		string[] all = Enumerable.Range (1, 10).Select (i => "0:PlayerPrefs.crown1" + i + "=5").ToArray ();
-		Game.Play ("newGameplay", 45f, all.Concat (new [] { "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)" }).ToArray ());
+		Assert.Equal (5, PlayerPrefs.GetInt ("crown110"));
+		Assert.True (StandIn.Exceptions == 0, string.Join ("\n", Host.Output));
+		string[] all = Enumerable.Range (1, 9).Select (i => "0:PlayerPrefs.crown1" + i + "=5").ToArray ();
+		Game.Play ("newGameplay", 45f, all.Concat (run).ToArray ());
 		Assert.Equal ("boss", Application.loadedLevelName);
 	}
 

@@ -26,6 +26,7 @@ public class IntroTests
 		Assert.InRange (y, 100f, 1100f);
 		Host.Run (8f);
 		Assert.Equal (1200f, GameObject.FindWithTag ("Player").transform.position.y);
+		Assert.Equal (1204f, GameObject.FindWithTag ("vrCam").transform.position.y);
 		Assert.False (GameObject.FindWithTag ("vrCam").GetComponent<FlyCam> ().enabled);
 	}
 
