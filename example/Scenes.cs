@@ -256,8 +256,11 @@ public static class Scenes
 		O ("Rail", slider);
 		O ("Handle", slider);
 		O ("Glow", slider);
+		// The UI camera shows the joysticks, which PlayerControl places in its plane at depth 10.
+		Add<Camera> (uicam);
+		GameObject joysticks = At (O ("Joysticks", uicam), 0, 0, 10);
 		foreach (string tag in new [] { "Joy", "JoyLeft" }) {
-			GameObject joy = O (tag, null, tag);
+			GameObject joy = O (tag, joysticks, tag);
 			Add<CNJoystick> (joy);
 			O ("Base", joy);
 			Add<SpriteRenderer> (O ("Stick", joy));

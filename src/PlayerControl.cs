@@ -446,6 +446,7 @@ public class PlayerControl : MonoBehaviour
 		PlayerStatus.ActiveInvis (true);
 		GetComponent<Collider> ().enabled = true;
 		velocity = 0;
+		sx = transform.position.x;
 	}
 
 
@@ -582,10 +583,10 @@ public class PlayerControl : MonoBehaviour
 		// Turn acceleration comes from the pet's third status value minus 50. A status of 80 gives
 		// 30 units per second squared.
 		maxTurnAccration = UserData.petdata [GameData.CurrentPet].m_status [2] - 50;
-		// The lane target is hitTemp.x * 2, as for jumps and the drag rail: lanes -2..2 map to x =
-		// -4..4. Outside a jump, sx records where this move began.
-		if (tx != hitTemp.x * 2 && !jumping) {
-			tx = hitTemp.x * 2;
+		// The lane target is hitTemp.x * 2.5, so lane -2 maps to -5 and lane 2 maps to 5, matching
+		// the xF clamp of ±5. Outside a jump, sx records where this move began.
+		if (tx != hitTemp.x * 2.5f && !jumping) {
+			tx = hitTemp.x * 2.5f;
 			sx = transform.position.x;
 		}
 		if ((tx != 0) || (transform.position.x != 0)) {

@@ -102,36 +102,33 @@ public class SteerTests
 	{
 		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)", "12:Player.Flick(-1)");
 		Host.Run (2f);
-		Assert.Equal (-2f, Player.transform.position.x, 2);
+		Assert.Equal (-2.5f, Player.transform.position.x, 2);
 		Host.Run (1f);
-		Assert.Equal (-2f, Player.transform.position.x, 2);
+		Assert.Equal (-2.5f, Player.transform.position.x, 2);
 	}
 
 	[Fact]
 	public void J3_DiagonalJumpWaitsForThePetCooldown ()
 	{
-		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)");
-		GameObject.FindWithTag ("Joy").transform.GetChild (1).localPosition = new Vector3 (-0.5f, 0.5f, 0);
+		// A drag up-right on the left stick during a flick: to lane 1 at 12 and 13.5 s (in the cooldown), to lane 0 at 18 s.
+		string[] calls = new [] { 12f, 13.5f, 18f }.SelectMany ((t, i) => new [] { t + ":touch=200,100,0,0,Began", t + 0.1f + ":touch=240,140,40,40,Moved", t + 0.2f + ":Player.Flick(" + (i < 2 ? 1 : 0) + ")", t + 0.3f + ":touch=240,140,0,0,Ended" }).ToArray ();
+		Game.Play ("newGameplay", 12.3f, calls.Concat (new [] { "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)" }).ToArray ());
 		var control = Player.GetComponent<PlayerControl> ();
-		control.Flick ("-2");
-		Host.Run (0.1f);
 		Assert.True (control.jumping);
 		Assert.False (Player.GetComponent<Collider> ().enabled);
-		Host.Run (1f);
+		Host.Run (1.1f);
 		Assert.False (control.jumping);
 		Assert.True (PlayerStatus.invis);
 		Assert.True (Player.GetComponent<Collider> ().enabled);
-		control.Flick ("0");
-		Host.Run (0.1f);
+		Assert.Equal (Vector3.zero, GameObject.FindWithTag ("JoyLeft").transform.GetChild (1).localPosition);
+		Host.Run (0.4f);
 		Assert.False (control.jumping);
-		Transform stick = GameObject.FindWithTag ("Joy").transform.GetChild (1);
-		stick.localPosition = Vector3.zero;
-		Host.Run (5f);
-		Assert.True (SkillControl.petCD <= 0);
-		stick.localPosition = new Vector3 (-0.5f, 0.5f, 0);
-		control.Flick ("0");
-		Host.Run (0.1f);
+		Host.Run (4.2f);
+		Assert.Equal (2.5f, Player.transform.position.x, 2);
+		Host.Run (0.3f);
 		Assert.True (control.jumping);
+		Host.Run (3f);
+		Assert.Equal (0f, Player.transform.position.x, 2);
 	}
 
 	[Fact]
