@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Item patterns of the bonus flight: rows of the five lanes, "a" and "g" spawn an item, a "z" in
-/// column 0 ends the pattern. Row 0 is never spawned.
+/// column 0 ends the pattern. Row 0 is never spawned. All have five rows, since BonusControl keeps
+/// its row count from one flight to the next.
 /// </summary>
 public class ItemControl : MonoBehaviour {
 	public static int changeSet;
@@ -22,5 +23,6 @@ public class ItemControl : MonoBehaviour {
 		{"-","-","-","-","-"},
 		{"a","a","a","a","a"},
 		{"-","-","g","-","-"},
+		{"-","a","-","a","-"},
 		{"z","-","-","-","-"}};
 }

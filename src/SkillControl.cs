@@ -4,6 +4,7 @@ using VacuumShaders.CurvedWorld;
 
 public class SkillControl : MonoBehaviour
 {	public static float[] skillCD = {5f,7.5f,9f,18f,13f,6f,3.5f,16f,2.25f};
+	static readonly float[] baseSkillCD = (float[])skillCD.Clone();
 	/// <summary>
 	/// Per-hero charge counts; only ninjaC and ult8C are used for charge logic here.
 	/// </summary>
@@ -40,7 +41,7 @@ public class SkillControl : MonoBehaviour
 		vrCam = GameObject.FindWithTag("vrCam").transform;
 		// Each skill level below 5 adds 5% to the cooldown, e.g. 18s at level 2 becomes 18 +
 		// 0.05*3*18 = 20.7s; level 5 leaves it unchanged.
-		skillCD[GameData.CurrentPilot] = skillCD[GameData.CurrentPilot] + (0.05f*(5f-UserData.pilotdata[GameData.CurrentPilot].m_levelskill[1]) * skillCD[GameData.CurrentPilot]);
+		skillCD[GameData.CurrentPilot] = baseSkillCD[GameData.CurrentPilot] + (0.05f*(5f-UserData.pilotdata[GameData.CurrentPilot].m_levelskill[1]) * baseSkillCD[GameData.CurrentPilot]);
 	}
 	void Start(){
 		if(GameplayManager.skipFly){

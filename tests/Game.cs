@@ -30,7 +30,6 @@ static class Game
 		PlayerControl.bonus = PlayerControl.bonusBGM = false;
 		FlashFade.blackOut = false;
 		GameOver.clear = false;
-		SkillControl.skillCD = new [] { 5f, 7.5f, 9f, 18f, 13f, 6f, 3.5f, 16f, 2.25f };
 		StandIn.Exceptions = 0;
 		Random.InitState (1);
 		Host.Start (scene, calls);

@@ -43,6 +43,7 @@ public class BonusTests
 	{
 		foreach (string[,] pattern in new [] { ItemControl.itemA, ItemControl.itemB, ItemControl.itemC }) {
 			Assert.Equal ("z", pattern [pattern.GetLength (0) - 1, 0]);
+			Assert.Equal (ItemControl.itemA.GetLength (0), pattern.GetLength (0));
 			Assert.All (Enumerable.Range (0, 5), i => Assert.NotEqual ("a", pattern [0, i]));
 		}
 		Game.Play ("newGameplay", 13.3f, "1:[Scene].LifeSet(99)", "12:key=S");
@@ -122,6 +123,8 @@ public class SkillTests
 		Game.Play ("newGameplay", 0.1f, "0:GameData.CurrentPilot=4");
 		Assert.Equal (13f, SkillControl.skillCD [4], 2);
 		UserData.pilotdata [4].m_levelskill [1] = 0;
+		Game.Play ("newGameplay", 0.1f, "0:GameData.CurrentPilot=4");
+		Assert.Equal (16.25f, SkillControl.skillCD [4], 2);
 		Game.Play ("newGameplay", 0.1f, "0:GameData.CurrentPilot=4");
 		Assert.Equal (16.25f, SkillControl.skillCD [4], 2);
 	}
