@@ -109,6 +109,8 @@ public static class Scenes
 	{
 		GameObject s = StandIn.Asset (new GameObject ("section" + index));
 		Add<ScenePool> (s);
+		if (world == 5)
+			World5 (s);
 		At (O ("Floor", s, "floor"), 0, -6, 50).AddComponent<BoxCollider> ().size = new Vector3 (20, 1, 100);
 		if (index == 5) {
 			GameObject boundary = At (O ("Boundary", s), 0, 0, 60);
@@ -120,7 +122,7 @@ public static class Scenes
 		switch (world) {
 		case 2: World2 (s, index); break;
 		case 3: World3 (s, index); break;
-		case 5: World5 (s); break;
+		case 5: break;
 		case 6: World6 (s, index); break;
 		case 8: World8 (s, index); break;
 		case 9: World9 (s); break;
@@ -135,11 +137,11 @@ public static class Scenes
 		var a = Add<BasicObstacle> (Obstacle ("Creep1", s, -4, 30));
 		a.moveSide = true;
 		var b = Add<BasicObstacle> (Obstacle ("Creep2", s, 0, 55));
-		b.moveFww = index % 2 == 0;
 		b.doubleAct = index == 3;
+		b.moveFww = index % 2 == 0 || b.doubleAct;
 		GameObject orbit = Obstacle ("Creep3", s, 2, 80);
 		Add<BasicObstacle> (orbit).orbit = true;
-		At (O ("Moon", orbit), 0, 2, 0);
+		At (O ("Moon", orbit), 1.5f, 2, 0);
 		if (world == 1 && index == 3)
 			Obstacle ("Noxi", s, 4, 90);
 		if ((world == 4 || world == 7) && index > 1 && index < 5) {
@@ -154,9 +156,6 @@ public static class Scenes
 
 	static void World2 (GameObject s, int index)
 	{
-		GameObject m = At (O ("Rocks", s), 0, 0, 40);
-		Add<obstacleManager> (m);
-		At (O ("ShootPoint", O ("_obsMaster_w2", m)), 0, 0, 0);
 		var trigger = Add<BoxCollider> (At (O ("RockTrigger", s), 0, 0, 40));
 		trigger.isTrigger = true;
 		trigger.size = new Vector3 (14, 10, 2);
@@ -180,20 +179,26 @@ public static class Scenes
 		O ("Dust", rib, null, false);
 	}
 
+	// The pillars are the section's first children, for its activator.
 	static void World5 (GameObject s)
 	{
-		GameObject row = At (O ("Pillars", s), 0, 0, 50);
-		Add<w5_obstacleActivator> (row);
+		Add<w5_obstacleActivator> (s);
 		for (int i = 0; i < 5; i++) {
-			GameObject p = Obstacle ("Pillar" + i, row, -4 + 2 * i, 0);
+			GameObject p = Obstacle ("Pillar" + i, s, -4 + 2 * i, 50);
 			Add<w5_obstacleBehav> (p).fx = O ("Splash", p, null, false);
 			Add<AudioSource> (p);
 		}
 	}
 
+	// The section's box: the dropping ice, obj_08, entering it swaps the section for section4.
 	static void World6 (GameObject s, int index)
 	{
-		GameObject ice = Obstacle ("Ice", s, -2, 40);
+		var box = Add<BoxCollider> (s);
+		box.isTrigger = true;
+		box.center = new Vector3 (0, 0, 50);
+		box.size = new Vector3 (20, 10, 100);
+		Add<MeshRenderer> (s);
+		GameObject ice = Obstacle ("obj_08", s, -2, 40);
 		ice.GetComponent<Rigidbody> ().useGravity = false;
 		Add<obstacle6_1> (ice).icePaticle = Asset ("IceBurst", typeof(Destroy));
 		ice.GetComponent<MeshRenderer> ().enabled = false;
@@ -227,7 +232,7 @@ public static class Scenes
 	{
 		GameObject center = At (O ("Orbit", s), 0, 0, 50);
 		for (int i = 0; i < 4; i++)
-			Add<obstacle10_1> (Obstacle ("Piece" + i, center, 30 + i, 0)).obj = true;
+			Add<obstacle10_1> (At (Obstacle ("Piece" + i, center, 0, 0), 0, 30 + i, 0)).obj = true;
 		Add<obstacle10_1> (Obstacle ("Drift", s, -4, 80));
 		if (index == 1) {
 			GameObject debris = Asset ("Debris");
@@ -328,7 +333,9 @@ public static class Scenes
 		vr.transform.localEulerAngles = new Vector3 (23, 0, 0);
 		Add<Camera> (vr);
 		GameObject rail = At (O ("RayTouch", vr, "RayTouch"), 0, 0, 2);
-		Add<BoxCollider> (rail).size = new Vector3 (20, 20, 0.1f);
+		var railBox = Add<BoxCollider> (rail);
+		railBox.size = new Vector3 (20, 20, 0.1f);
+		railBox.isTrigger = true;
 		Add<MotionBlur> (vr).enabled = false;
 		Animator shake = Add<Animator> (vr);
 		shake.enabled = false;
@@ -347,6 +354,11 @@ public static class Scenes
 		GameObject gem = Asset ("Gem", typeof(SelfDestroy));
 		Add<BonusControl> (bonus).itemPrefab = new [] { coin, gem };
 		Kids (At (O ("ItemAnchor", master), 0, 2, 150), 1, "Glow", false);
+		// World 2's rocks: each section's trigger copies the shoot point when the section starts,
+		// 500 ahead of the player, so the point lies that far ahead plus the trigger's 40.
+		GameObject rocks = O ("ObstacleManager", master);
+		Add<obstacleManager> (rocks);
+		At (O ("ShootPoint", O ("_obsMaster_w2", rocks)), 0, 0, 540);
 		if (!tutorial) {
 			var intro = Add<StartCam> (vr);
 			intro.cameraTranform = camPos.transform;

@@ -96,13 +96,17 @@ public class iTween : MonoBehaviour
 
 	public static void MoveBy (GameObject target, Vector3 amount, float time) { MoveBy (target, Hash ("amount", amount, "time", time)); }
 
+	// The amount is in the object's own space, added a step at a time.
 	public static void MoveBy (GameObject target, Hashtable args)
 	{
-		bool local = args.ContainsKey ("islocal") && (bool)args ["islocal"];
 		Launch (target, "move", args, t => {
 			Transform tr = target.transform;
-			Vector3 from = local ? tr.localPosition : tr.position;
-			return Move (tr, from, from + (Vector3)args ["amount"], local);
+			Vector3 amount = (Vector3)args ["amount"];
+			float done = 0;
+			return v => {
+				tr.Translate (amount * (v - done), Space.Self);
+				done = v;
+			};
 		});
 	}
 

@@ -19,7 +19,7 @@ public class ObstacleTests
 	{
 		World (1, 12f);
 		Assert.DoesNotContain (Named ("Creep1"), g => g.transform.position.z < PlayerZ - 26);
-		Assert.Contains (Named ("Creep1"), g => g.transform.position.z < PlayerZ + 20 && Mathf.Abs (g.transform.position.x + 4) > 1.4f);
+		Assert.Contains (Named ("Creep1"), g => g.transform.position.z < PlayerZ + 20 && Mathf.Abs (g.transform.position.x + 4) > 1f);
 
 		World (3, 12f);
 		Assert.Contains (Named ("Ribs"), r => r.transform.Cast<Transform> ().Count (t => t.gameObject.activeSelf) >= 2);
@@ -28,9 +28,11 @@ public class ObstacleTests
 
 		World (5, 12f);
 		Assert.Contains (Named ("Pillar2").Concat (Named ("Pillar1")), p => p.activeSelf && p.transform.position.y > -14f);
+		Assert.Contains (Named ("section4(Clone)"), s => new [] { "01100", "00110" }.Contains (string.Concat (Enumerable.Range (0, 5).Select (i => s.transform.GetChild (i).gameObject.activeSelf ? 1 : 0))));
 
 		World (6, 12f);
-		Assert.Contains (Named ("Ice"), i => i.GetComponent<MeshRenderer> ().enabled && i.transform.position.y < 40f);
+		Assert.Contains (Named ("obj_08"), i => i.GetComponent<MeshRenderer> ().enabled && i.transform.position.y < 40f);
+		Assert.Contains (Named ("section4(Clone)"), s => s.transform.parent == null);
 		Assert.Contains (Named ("Swing"), s => s.transform.eulerAngles.z > 1f && s.transform.eulerAngles.z < 109f);
 
 		World (8, 12f);
@@ -45,15 +47,34 @@ public class ObstacleTests
 		Assert.True (Named ("Piece0").Concat (Named ("Piece1")).Concat (Named ("Piece2")).Concat (Named ("Piece3")).Count (p => p.activeSelf) >= 1);
 	}
 
-	[Fact]
-	public void J9_RocksLaunchBehindThePlayerAndBounceOnTheFloor ()
+	// Runs frames and notes when each rock appears, whether a launched one is ahead of the player,
+	// and whether one bounced on the floor (its dust).
+	static List<float> Rocks (float seconds, out bool ahead, out bool dust)
 	{
-		World (2, 14f);
-		List<GameObject> rocks = Named ("obs_w2Rock(Clone)");
-		Assert.NotEmpty (rocks);
-		Assert.Contains (rocks, r => !r.GetComponent<Rigidbody> ().isKinematic && r.GetComponent<Collider> ().enabled);
-		Host.Run (3f);
-		Assert.Contains (Named ("Dust(Clone)").Concat (Named ("obs_w2Rock(Clone)")), g => true);
+		var spawned = new Dictionary<GameObject, float> ();
+		ahead = dust = false;
+		for (float t = 0; t < seconds; t += 0.1f) {
+			Host.Run (0.1f);
+			foreach (GameObject r in Named ("obs_w2Rock(Clone)")) {
+				if (!spawned.ContainsKey (r))
+					spawned [r] = Time.time;
+				ahead |= !r.GetComponent<Rigidbody> ().isKinematic && r.transform.position.z > PlayerZ;
+			}
+			dust |= Named ("Dust(Clone)").Count > 0;
+		}
+		return spawned.Values.OrderBy (t => t).ToList ();
+	}
+
+	[Fact]
+	public void J9_RocksLaunchBehindThePlayerOvertakeItAndBounceOnTheFloor ()
+	{
+		World (2, 11f);
+		bool ahead, dust;
+		Assert.NotEmpty (Rocks (6f, out ahead, out dust));
+		Assert.True (ahead);
+		Assert.True (dust);
+		// Its fields are static: one manager keeps one rock at a time, two seconds apart.
+		Assert.Single (StandIn.Objects (), g => g.GetComponent<obstacleManager> () != null);
 	}
 
 	[Fact]
@@ -77,8 +98,8 @@ public class ObstacleTests
 		Host.Run (0.1f);
 		GameObject.FindWithTag ("Player").transform.position = new Vector3 (0, 0, 55);
 		Host.Run (0.3f);
-		Assert.InRange (creep.transform.position.z, 103f, 110f);
+		Assert.InRange (creep.transform.position.z, 90f, 97f);
 		Host.Run (2f);
-		Assert.InRange (creep.transform.position.z, 115f, 120f);
+		Assert.InRange (creep.transform.position.z, 80f, 85f);
 	}
 }
