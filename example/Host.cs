@@ -57,7 +57,8 @@ public static class Host
 				if (name == "TestAPI" && server == null && !serverOff) {
 					server = new GameServer (0);
 					PlayerPrefs.SetString ("APIBaseURL", server.Url);
-				}
+				} else if (name == "TestAPI" && serverOff)
+					PlayerPrefs.SetString ("APIBaseURL", "http://127.0.0.1:" + GameServer.FreePort ());
 			};
 		}
 		prefsBefore = new Dictionary<string, object> (PlayerPrefs.All);
@@ -180,14 +181,21 @@ public static class Host
 		}
 		if (go != null) {
 			foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour> ().Where (b => b.gameObject == go)) {
-				MethodInfo m = b.GetType ().GetMethod (member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo m = Method (b.GetType (), member, arg, BindingFlags.Instance);
 				if (m != null)
 					m.Invoke (b, Args (m, arg));
 			}
 			return;
 		}
-		MethodInfo sm = GameType (target).GetMethod (member, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		MethodInfo sm = Method (GameType (target), member, arg, BindingFlags.Static);
 		sm.Invoke (null, Args (sm, arg));
+	}
+
+	// By name and number of arguments, as overloads differ.
+	static MethodInfo Method (Type type, string name, string arg, BindingFlags kind)
+	{
+		int count = arg.Length == 0 ? 0 : arg.Split (',').Length;
+		return type.GetMethods (kind | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault (m => m.Name == name && m.GetParameters ().Length == count);
 	}
 
 	static Type GameType (string name)

@@ -478,9 +478,12 @@ public static class Scenes
 		GameObject icon = O ("SkillIcon", t, null, false);
 		GameObject pages = O ("Pages", t);
 		var book = Add<Tutorial> (pages);
-		book.tutorialPanel = Kids (pages, 3, "Page").ToArray ();
-		book.LeftButton = O ("Left", t);
+		book.tutorialPanel = Kids (pages, 3, "Page", false).ToArray ();
+		book.tutorialPanel [0].SetActive (true);
+		book.LeftButton = O ("Left", t, null, false);
 		book.RightButton = O ("Right", t);
+		Add<Button> (book.LeftButton).onClick.AddListener (() => book.SetCurrentPanel (-1));
+		Add<Button> (book.RightButton).onClick.AddListener (() => book.SetCurrentPanel (1));
 		for (int step = 1; step <= 5; step++) {
 			GameObject gate = At (O ("Step" + step, t), 0, 0, 60 * step);
 			var box = Add<BoxCollider> (gate);
@@ -488,7 +491,7 @@ public static class Scenes
 			box.size = new Vector3 (14, 10, 2);
 			Add<trackTutorials> (gate).step = step;
 			if (step == 1) {
-				Add<moveControlTutor> (gate);
+				Add<Button> (O ("GoButton", gate)).onClick.AddListener (Add<moveControlTutor> (gate).startMoving);
 				continue;
 			}
 			var pop = Add<popUp> (gate);
@@ -541,9 +544,9 @@ public static class Scenes
 		GameObject cam = At (O ("MenuCamera", null, "MainCamera"), 0, 1, -10);
 		Add<Camera> (cam);
 		var tabs = Add<Tabmenu> (cam);
-		tabs.tabMenu = At (O ("TabMenu", cam), 0, 0, 5);
-		tabs.tabFBmenu = At (O ("TabFBMenu", cam), 0, 0, 5);
-		tabs.UI = O ("PanelUI", cam);
+		tabs.tabMenu = At (O ("TabMenu"), 0, 0, 5);
+		tabs.tabFBmenu = At (O ("TabFBMenu"), 0, 0, 5);
+		tabs.UI = O ("PanelUI");
 		tabs.mainCamera = O ("Rig");
 		tabs.startCameraPos = At (O ("StartPos"), 0, 1, -10).transform;
 		tabs.LeftCameraPos = At (O ("LeftPos"), -3, 1, -10).transform;
@@ -701,12 +704,12 @@ public static class Scenes
 		Add<BoxCollider> (rock).size = new Vector3 (6, 3, 2);
 		world.pet = new GameObject[14];
 		for (int i = 0; i < 14; i++) {
-			GameObject pet = At (O ("Pet" + i, planet, i == 0 ? "pet" : null, false), 3 * (i % 5) - 6, 10.5f, 0);
+			GameObject pet = At (O ("Pet" + i, planet, "pet", false), 3 * (i % 5) - 6, 10.5f, 0);
 			Add<Animation> (pet);
 			Add<Rigidbody> (pet).useGravity = false;
 			Add<BoxCollider> (pet);
 			Add<PetAnimationState> (pet).state = PetAnimationState.State.Walk;
-			Add<AiController> (pet);
+			Add<AiController> (pet).layerDetect = 1 << rock.layer;
 			Add<FauxGravityBody> (pet).attractor = attractor;
 			Kids (pet, 3, "Part");
 			world.pet [i] = pet;

@@ -107,9 +107,12 @@ public class SelectWorld : MonoBehaviour
 		}
 		if (state == 2)
 		{
-            // Saved before loading so the choice carries into later scenes and sessions.
+            // Saved before loading so the choice carries into later scenes and sessions, and
+            // handed on as the pilot and pet of the run.
             PlayerPrefs.SetInt("Pilot", GameData.SelectPilot);
             PlayerPrefs.SetInt("Pet", GameData.SelectPet);
+            GameData.CurrentPilot = GameData.SelectPilot;
+            GameData.CurrentPet = GameData.SelectPet;
 			Debug.Log("SelectWorld.cs State select pet : " + GameData.SelectPet);
 			Application.LoadLevel("PreLoadGameplay");
 		}

@@ -14,16 +14,22 @@ public class GameServer : IDisposable
 	// A port of 0 takes a free one.
 	public GameServer (int port)
 	{
-		if (port == 0) {
-			var probe = new TcpListener (IPAddress.Loopback, 0);
-			probe.Start ();
-			port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop ();
-		}
+		if (port == 0)
+			port = FreePort ();
 		Url = "http://127.0.0.1:" + port;
 		listener.Prefixes.Add (Url + "/");
 		listener.Start ();
 		new Thread (Serve) { IsBackground = true }.Start ();
+	}
+
+	// A port on 127.0.0.1 that nothing listens on.
+	public static int FreePort ()
+	{
+		var probe = new TcpListener (IPAddress.Loopback, 0);
+		probe.Start ();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop ();
+		return port;
 	}
 
 	void Serve ()

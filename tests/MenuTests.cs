@@ -107,6 +107,7 @@ public class NavigationTests
 		Host.Run (5f);
 		Assert.Equal ("newGameplay", Application.loadedLevelName);
 		Assert.Equal (3, GameplayManager.selectWorld);
+		Assert.True (Game.Printed ("Pet: Pet4, Pilot: Pilot2"));
 		Host.Start ("SelectPet", "0.1:WorldMap.back()");
 		Host.Run (1f);
 		Assert.Equal ("SelectPet", Application.loadedLevelName);
@@ -159,7 +160,8 @@ public class SelectionTests
 		Assert.DoesNotContain (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
 		Host.Run (1.5f);
 		Assert.Single (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
-		Assert.True (Game.Find ("TabMenu").transform.position.x < start.x);
+		Assert.True (start.x > 26f);
+		Assert.InRange (Game.Find ("TabMenu").transform.position.x, 5.2f, 5.4f);
 		Tabmenu.tabpilot = false;
 		Tabmenu.tabGB = true;
 	}
@@ -174,9 +176,11 @@ public class SelectionTests
 		Assert.True (look.GetBool ("Disable"));
 		Assert.False (look.GetBool ("Normal"));
 		Assert.Equal (3, Game.Find ("Buttons").transform.Cast<Transform> ().ToList ().FindIndex (t => t.name == "StateButton1"));
-		GameObject.Find ("Menu").GetComponent<TabManager> ().ShowLeftBar (Game.Find ("PetTab").GetComponent<Toggle> ());
+		Host.Start ("SelectPet", "0.1:Menu.HideLeftBar()", "0.2:Menu.ShowLeftBar(PetTab)");
+		Host.Run (0.3f);
 		Assert.True (Game.Find ("LeftTab").GetComponent<Animator> ().GetBool ("IsHidden"));
-		GameObject.Find ("Menu").GetComponent<TabManager> ().ShowLeftBar ();
+		Host.Start ("SelectPet", "0.1:Menu.HideLeftBar()", "0.2:Menu.ShowLeftBar()");
+		Host.Run (0.3f);
 		Assert.False (Game.Find ("LeftTab").GetComponent<Animator> ().GetBool ("IsHidden"));
 	}
 

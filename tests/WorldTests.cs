@@ -14,14 +14,13 @@ public class TutorialTests
 		Assert.False (GameObject.Find ("[Scene]").GetComponent<SceneControl> ().enabled);
 		Assert.Equal (0f, PlayerStatus.speed);
 		Assert.Contains (Infinario.Infinario.Events, e => e.Key == "tutorial" && (string)e.Value ["status"] == "started" && (int)e.Value ["step"] == 1);
-		Host.Run (1f);
-		Game.Find ("Step1").GetComponent<moveControlTutor> ().startMoving ();
-		Host.Run (3f);
+		Host.Start ("Tutorial", "5:GoButton.Click()");
+		Host.Run (8f);
 		GameObject player = GameObject.Find ("[Player]");
 		Assert.False (player.GetComponent<PlayerControl> ().enabled);
 		Assert.True (Game.Find ("Panel2").activeSelf);
 		Assert.False (player.transform.GetChild (2).gameObject.activeSelf);
-		Host.Start ("Tutorial", "5:Step1.startMoving()", "9:Next.Click()", "14:Next.Click()", "19:Next.Click()");
+		Host.Start ("Tutorial", "5:GoButton.Click()", "9:Next.Click()", "14:Next.Click()", "19:Next.Click()");
 		Host.Run (19.5f);
 		Assert.True (player == null || true);
 		player = GameObject.Find ("[Player]");
@@ -56,12 +55,17 @@ public class TutorialTests
 	{
 		Game.Play ("Tutorial", 0.1f);
 		var book = Game.Find ("Pages").GetComponent<Tutorial> ();
-		book.SetCurrentPanel (1);
+		Assert.Equal (new [] { true, false, false }, book.tutorialPanel.Select (p => p.activeSelf));
+		Host.Start ("Tutorial", "0.1:Right.Click()");
+		Host.Run (0.2f);
+		book = Game.Find ("Pages").GetComponent<Tutorial> ();
 		Assert.True (book.tutorialPanel [1].activeSelf && !book.tutorialPanel [0].activeSelf);
 		Assert.True (book.LeftButton.activeSelf && book.RightButton.activeSelf);
 		book.SetCurrentPanel (1);
 		Assert.False (book.RightButton.activeSelf);
-		book.SetCurrentPanel (-2);
+		Host.Start ("Tutorial", "0.1:Right.Click()", "0.15:Left.Click()");
+		Host.Run (0.2f);
+		book = Game.Find ("Pages").GetComponent<Tutorial> ();
 		Assert.False (book.LeftButton.activeSelf);
 		book.SetCurrentPanel (1);
 		book.gameObject.SetActive (false);
@@ -74,8 +78,8 @@ public class PetWorldTests
 	[Fact]
 	public void J15_OwnedPetsShowDragsTurnTheWorldAndFeedingStopsThePet ()
 	{
-		Game.Play ("PetWorld", 0.1f, "0:PlayerPrefs.isPet0=1", "0:PlayerPrefs.isPet3=1", "0.05:touch=300,300,40,0,Moved");
-		Assert.True (Game.Find ("Pet0").activeSelf && Game.Find ("Pet3").activeSelf);
+		Game.Play ("PetWorld", 0.1f, "0:PlayerPrefs.isPet5=1", "0:PlayerPrefs.isPet3=1", "0.05:touch=300,300,40,0,Moved");
+		Assert.True (Game.Find ("Pet5").activeSelf && Game.Find ("Pet3").activeSelf);
 		Assert.False (Game.Find ("Pet1").activeSelf);
 		Quaternion before = Game.Find ("Planet").transform.rotation;
 		Host.Run (0.5f);
@@ -84,25 +88,20 @@ public class PetWorldTests
 		feeder.feedPet ();
 		feeder.feedPet ();
 		Assert.Single (GameObject.FindGameObjectsWithTag ("feed"));
-		Assert.Equal (PetAnimationState.State.Idle, Game.Find ("Pet0").GetComponent<PetAnimationState> ().state);
+		Assert.Equal (PetAnimationState.State.Idle, Game.Find ("Pet3").GetComponent<PetAnimationState> ().state);
 		Host.Run (0.1f);
-		Assert.Equal ("idle", Game.Find ("Pet0").GetComponent<Animation> ().playing);
-		Assert.Equal ("fly", Game.Find ("Pet3").GetComponent<Animation> ().playing);
+		Assert.Equal ("idle", Game.Find ("Pet3").GetComponent<Animation> ().playing);
+		Assert.Equal ("fly", Game.Find ("Pet5").GetComponent<Animation> ().playing);
 	}
 
 	[Fact]
-	public void WalkingPetTurnsAwayFromAHitOnOneSide ()
+	public void WalkingPetTurnsAwayFromTheRockOnOneSide ()
 	{
 		Game.Play ("PetWorld", 0.02f, "0:PlayerPrefs.isPet1=1");
 		GameObject pet = Game.Find ("Pet1");
 		pet.GetComponent<FauxGravityBody> ().enabled = false;
-		pet.transform.position = new Vector3 (0, 50, 0);
 		pet.transform.rotation = Quaternion.identity;
-		GameObject wall = new GameObject ("Wall");
-		wall.layer = 0;
-		wall.AddComponent<BoxCollider> ().size = new Vector3 (2, 4, 2);
-		wall.transform.position = Quaternion.AngleAxis (15, Vector3.up) * new Vector3 (0, 0, 8) + new Vector3 (0, 49.5f, 0);
-		pet.GetComponent<AiController> ().layerDetect = 1;
+		pet.transform.position = Game.Find ("Rock").transform.position - Quaternion.AngleAxis (15, Vector3.up) * new Vector3 (0, 0, 8) + new Vector3 (0, 0.5f, 0);
 		float yaw = pet.transform.eulerAngles.y;
 		Host.Run (0.2f);
 		float turned = ((pet.transform.eulerAngles.y - yaw) % 360 + 540) % 360 - 180;
@@ -184,7 +183,7 @@ public class ServerTests
 	{
 		Game.Play ("TestAPI", 0.1f, "0:server=off");
 		Game.RunUntil (() => Game.Printed ("Retry dialog shown"));
-		Assert.True (Game.Printed ("API request failed"));
+		Assert.True (Game.Printed ("Connection refused (127.0.0.1:"), string.Join ("\n", Host.Output));
 		Assert.False (Game.Printed ("Do retry"));
 		Host.Output.Clear ();
 		var dialog = Game.Find ("RetryDialog").GetComponent<RetryController> ();
