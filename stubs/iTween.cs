@@ -96,18 +96,20 @@ public class iTween : MonoBehaviour
 
 	public static void MoveBy (GameObject target, Vector3 amount, float time) { MoveBy (target, Hash ("amount", amount, "time", time)); }
 
-	// The amount is in the object's own space, added a step at a time.
+	// Adds the amount a step at a time: each step gets the part of the eased progress since the last.
+	static Action<float> Steps (Vector3 amount, Action<Vector3> add)
+	{
+		float done = 0;
+		return v => {
+			add (amount * (v - done));
+			done = v;
+		};
+	}
+
+	// The amount is in the object's own space.
 	public static void MoveBy (GameObject target, Hashtable args)
 	{
-		Launch (target, "move", args, t => {
-			Transform tr = target.transform;
-			Vector3 amount = (Vector3)args ["amount"];
-			float done = 0;
-			return v => {
-				tr.Translate (amount * (v - done), Space.Self);
-				done = v;
-			};
-		});
+		Launch (target, "move", args, t => Steps ((Vector3)args ["amount"], d => target.transform.Translate (d, Space.Self)));
 	}
 
 	// Eases the object a step toward the position each frame it is called.
@@ -141,15 +143,7 @@ public class iTween : MonoBehaviour
 
 	public static void RotateAdd (GameObject target, Hashtable args)
 	{
-		Launch (target, "rotate", args, t => {
-			Transform tr = target.transform;
-			Vector3 amount = (Vector3)args ["amount"];
-			float done = 0;
-			return v => {
-				tr.Rotate (amount * (v - done), Space.Self);
-				done = v;
-			};
-		});
+		Launch (target, "rotate", args, t => Steps ((Vector3)args ["amount"], d => target.transform.Rotate (d, Space.Self)));
 	}
 
 	public static void ValueTo (GameObject target, Hashtable args)
