@@ -107,10 +107,13 @@ public static class Host
 		Flush ();
 		GameObject player = GameObject.FindWithTag ("Player");
 		string line = string.Format (CultureInfo.InvariantCulture, "[{0,3:0}s] {1}", t, Application.loadedLevelName);
-		if (player != null && player.GetComponent<PlayerControl> () != null)
-			line += string.Format (CultureInfo.InvariantCulture, " world={0} z={1:0.0} x={2:0.00} lives={3} score={4} crowns={5} speed={6:0.00} speedFactor={7:0.00} control={8}",
+		if (player != null && player.GetComponent<PlayerControl> () != null) {
+			AudioSource music = AudioManager.mainBGM == 1 ? AudioManager.BGMp : AudioManager.BGMp2;
+			line += string.Format (CultureInfo.InvariantCulture, " world={0} z={1:0.0} x={2:0.00} lives={3} score={4} crowns={5} speed={6:0.00} speedFactor={7:0.00} control={8} music={9} sky={10}",
 				GameplayManager.selectWorld, player.transform.position.z, player.transform.position.x, PlayerStatus.life, PlayerStatus.score,
-				PlayerStatus.currentCrown, PlayerStatus.speed, PlayerControl.speedFactor, player.GetComponent<PlayerControl> ().enabled ? "on" : "off");
+				PlayerStatus.currentCrown, PlayerStatus.speed, PlayerControl.speedFactor, player.GetComponent<PlayerControl> ().enabled ? "on" : "off",
+				music == null || music.clip == null ? "-" : music.clip.name, RenderSettings.skybox == null ? "-" : RenderSettings.skybox.name);
+		}
 		Print (line);
 		foreach (string name in watched) {
 			GameObject go = Find (name);

@@ -28,12 +28,14 @@ public static class Scenes
 		for (int w = 1; w <= 10; w++)
 			for (int s = 1; s <= 5; s++)
 				Resources.Register ("Worldnew/World" + w + "/section" + s, Section (w, s));
-		Resources.Register ("Worldnew/World6/section4", Section (6, 4));
 		GameObject rock = Obstacle ("obs_w2Rock", null, 0, 0);
 		rock.GetComponent<Collider> ().enabled = false;
+		// A tumbling rock: a cube round its pivot, so that it reaches no other lane.
+		rock.GetComponent<BoxCollider> ().center = Vector3.zero;
+		rock.GetComponent<BoxCollider> ().size = Vector3.one * 1.5f;
 		var rb = Add<w2_obstableBehav> (rock);
 		rb.dust = Asset ("Dust", typeof(Destroy));
-		Add<MeshRenderer> (rock).enabled = false;
+		rock.GetComponent<MeshRenderer> ().enabled = false;
 		Add<AudioSource> (rock);
 		Resources.Register ("obs_w2Rock", rock);
 	}
@@ -84,7 +86,7 @@ public static class Scenes
 	}
 
 	static Sprite[] Sprites (int n) { return Enumerable.Range (0, n).Select (i => new Sprite { name = "sprite" + i }).ToArray (); }
-	static Material[] Materials (int n) { return Enumerable.Range (0, n).Select (i => new Material ("mat" + i)).ToArray (); }
+	static Material[] Materials (int n, string name = "mat") { return Enumerable.Range (0, n).Select (i => new Material (name + i)).ToArray (); }
 	static AudioClip[] Clips (int n) { return Enumerable.Range (0, n).Select (i => new AudioClip { name = "clip" + i }).ToArray (); }
 	static AnimationCurve Curve (float a, float b, float c) { return new AnimationCurve (new Keyframe (0, a), new Keyframe (0.5f, b), new Keyframe (1, c)); }
 
@@ -116,7 +118,8 @@ public static class Scenes
 			GameObject boundary = At (O ("Boundary", s), 0, 0, 60);
 			var box = Add<BoxCollider> (boundary);
 			box.isTrigger = true;
-			box.size = new Vector3 (14, 40, 2);
+			// Tall enough for world 10's climb, which starts when world 9's last section is spawned.
+			box.size = new Vector3 (14, 2500, 2);
 			Add<CutsceneControl> (boundary);
 		}
 		switch (world) {
@@ -136,6 +139,7 @@ public static class Scenes
 	{
 		var a = Add<BasicObstacle> (Obstacle ("Creep1", s, -4, 30));
 		a.moveSide = true;
+		a.moveFww = index == 4;
 		var b = Add<BasicObstacle> (Obstacle ("Creep2", s, 0, 55));
 		b.doubleAct = index == 3;
 		b.moveFww = index % 2 == 0 || b.doubleAct;
@@ -220,9 +224,10 @@ public static class Scenes
 		GameObject laser = At (O ("Laser", s), 0, 0, 60);
 		var l = Add<obstacle9_1> (laser);
 		O ("Beam", laser, null, false);
-		GameObject emitter = O ("Emitter", laser, null, false);
+		// The emitter drops 15 and obs9_1 50, so both end at the player's height.
+		GameObject emitter = At (O ("Emitter", laser, null, false), 0, 15, 0);
 		Kids (emitter, 3, "Part");
-		Obstacle ("obs9_1", emitter, 0, 0);
+		At (Obstacle ("obs9_1", emitter, 0, 0), 0, 50, 0);
 		O ("Glow", laser, null, false);
 		l.emitter = emitter;
 		l.hitpointParticle = Asset ("Spark", typeof(Destroy));
@@ -314,11 +319,11 @@ public static class Scenes
 		Add<LightControl> (O ("KeyLight")).gameObject.AddComponent<Light> ();
 		GameObject sky = O ("Sky");
 		var skyControl = Add<SkyboxControl> (sky);
-		skyControl.skyMat = Materials (10);
+		skyControl.skyMat = Materials (10, "sky");
 		skyControl.waterColor = Enumerable.Range (0, 10).Select (i => new Color (0, 0.1f * i, 1)).ToArray ();
 		skyControl.deepWaterTint = Enumerable.Range (0, 10).Select (i => new Color (0, 0, 0.1f * i)).ToArray ();
 		var bonusSky = Add<SkyBonusControl> (sky);
-		bonusSky.skyMat = Materials (18);
+		bonusSky.skyMat = Materials (18, "bonusSky");
 		bonusSky.skyMatT = Materials (9);
 		Add<weatherControl> (sky);
 		GameObject audio = O ("[Audio]");
@@ -353,7 +358,7 @@ public static class Scenes
 		GameObject coin = Asset ("Coin", typeof(SelfDestroy));
 		GameObject gem = Asset ("Gem", typeof(SelfDestroy));
 		Add<BonusControl> (bonus).itemPrefab = new [] { coin, gem };
-		Kids (At (O ("ItemAnchor", master), 0, 2, 150), 1, "Glow", false);
+		Kids (At (O ("ItemAnchor", master), 0, 25, 150), 1, "Glow", false);
 		// World 2's rocks: each section's trigger copies the shoot point when the section starts,
 		// 500 ahead of the player, so the point lies that far ahead plus the trigger's 40.
 		GameObject rocks = O ("ObstacleManager", master);

@@ -1,6 +1,7 @@
 // Stand-in for iTween (a tweening library): a component on the target that tweens over time after a delay, then removes itself.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -67,7 +68,7 @@ public class iTween : MonoBehaviour
 			Destroy (this);
 	}
 
-	iTween[] GetComponents () { return gameObject.GetComponentsInChildren<iTween> (); }
+	iTween[] GetComponents () { return gameObject.components.OfType<iTween> ().ToArray (); }
 
 	static Action<float> Move (Transform tr, Vector3 from, Vector3 to, bool local)
 	{

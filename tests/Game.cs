@@ -21,7 +21,8 @@ static class Game
 		SceneControl.debugSelectWorld = 0;
 		PlayerControl.isDragControl = 3;
 		PlayerStatus.isHit = PlayerStatus.isBlast = PlayerStatus.isMagnet = PlayerStatus.isShield = false;
-		PlayerStatus.acoTime = 0;
+		PlayerStatus.acoTime = PlayerStatus.dodgeTime = 0;
+		PlayerStatus.dodge = false;
 		GameData.CurrentPet = GameData.CurrentPilot = GameData.key = 0;
 		UserData.diff = 1;
 		UserData.isPet = new int[14];

@@ -51,18 +51,21 @@ public class GameplayTests
 
 public class BoundaryTests
 {
+	// World 10's climb starts when world 9's last section is spawned, so the player crosses its
+	// boundary 1200 up; from 36 s the frames are short enough not to step over the box.
 	[Fact]
-	public void J2_CrossingWorldThreeEndUnlocksTheNextMapAndChangesMusicAndSky ()
+	public void J2_CrossingWorldNineEndUnlocksTheMapAndChangesMusicAndSkyDuringTheClimb ()
 	{
-		Game.Play ("newGameplay", 2f, "0:GameplayManager.selectWorld=3", "0:UserData.diff=2", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)");
-		int music = AudioManager.mainBGM;
-		Host.Run (30f);
-		Assert.True (GameplayManager.selectWorld >= 4);
-		Assert.Equal (1, PlayerPrefs.GetInt ("Map23"));
-		Assert.Equal (1, UserData.isMap2 [3]);
-		Assert.NotEqual (music, AudioManager.mainBGM);
-		Assert.True (Game.Printed ("[call]"));
+		Game.Play ("newGameplay", 66f, "0:GameplayManager.selectWorld=9", "0:UserData.diff=2", "1:[Scene].LifeSet(999)", "1:PlayerStatus.dodgeTime=999", "1:PlayerStatus.dodge=true", "1:[Scene].SetSpeed(4)", "36:[Scene].SetSpeed(1)");
+		Assert.Equal (10, GameplayManager.selectWorld);
+		Assert.Equal (1200f, GameObject.FindWithTag ("Player").transform.position.y, 1);
+		Assert.True (Game.Printed ("-1"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Map29"));
+		Assert.Equal (1, UserData.isMap2 [9]);
+		Assert.Equal ("BGM_world10", AudioManager.BGMp2.clip.name);
+		Assert.Equal ("sky9", RenderSettings.skybox.name);
 		Assert.Equal (LightShadows.None, GameObject.Find ("KeyLight").GetComponent<Light> ().shadows);
+		Assert.Equal (0, StandIn.Exceptions);
 	}
 
 	[Fact]

@@ -39,12 +39,20 @@ public class ObstacleTests
 		Assert.Contains (Named ("Riser"), r => r.transform.position.y > -7f);
 		Assert.Contains (Named ("Chaser"), c => c.transform.parent == null && Mathf.Abs (c.transform.position.z - (PlayerZ - 6.5f)) < 1f);
 
-		World (9, 12f);
+		World (9, 13f);
 		Assert.Contains (Named ("Laser"), l => l.transform.GetChild (0).gameObject.activeSelf && l.transform.position.y < 30f);
+		Assert.Contains (Named ("obs9_1"), o => o.activeInHierarchy && Mathf.Abs (o.transform.position.y - GameObject.FindWithTag ("Player").transform.position.y) < 0.5f);
 
 		World (10, 14f);
 		Assert.Contains (Named ("Debris(Clone)"), d => true);
 		Assert.True (Named ("Piece0").Concat (Named ("Piece1")).Concat (Named ("Piece2")).Concat (Named ("Piece3")).Count (p => p.activeSelf) >= 1);
+	}
+
+	// Notes how far from the player, across the lanes, each rock that touches it is.
+	class RockHits : MonoBehaviour
+	{
+		public List<float> offsets = new List<float> ();
+		void OnTriggerEnter (Collider c) { if (c.name == "obs_w2Rock(Clone)") offsets.Add (c.transform.position.x - transform.position.x); }
 	}
 
 	// Runs frames and notes when each rock appears, whether a launched one is ahead of the player,
@@ -69,10 +77,13 @@ public class ObstacleTests
 	public void J9_RocksLaunchBehindThePlayerOvertakeItAndBounceOnTheFloor ()
 	{
 		World (2, 11f);
+		var hits = GameObject.FindWithTag ("Player").AddComponent<RockHits> ();
 		bool ahead, dust;
-		Assert.NotEmpty (Rocks (6f, out ahead, out dust));
+		Assert.NotEmpty (Rocks (25f, out ahead, out dust));
 		Assert.True (ahead);
 		Assert.True (dust);
+		Assert.NotEmpty (hits.offsets);
+		Assert.All (hits.offsets, x => Assert.InRange (x, -1f, 1f));
 		// Its fields are static: one manager keeps one rock at a time, two seconds apart.
 		Assert.Single (StandIn.Objects (), g => g.GetComponent<obstacleManager> () != null);
 	}

@@ -17,6 +17,7 @@ public class BonusTests
 		GameObject[] items = StandIn.Objects ().Where (g => g.name == "Coin(Clone)" || g.name == "Gem(Clone)").ToArray ();
 		Assert.NotEmpty (items);
 		Assert.All (items, i => Assert.Contains ((float)System.Math.Round (i.transform.position.x, 3), new [] { -4f, -2f, 0f, 2f, 4f }));
+		Assert.All (items, i => Assert.Equal (25f, i.transform.position.y, 1));
 		float z = items [0].transform.position.z;
 		Host.Run (1f);
 		Assert.Equal (z - 12, items [0].transform.position.z, 1);
