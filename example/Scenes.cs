@@ -555,8 +555,11 @@ public static class Scenes
 		tabs.mainCamera = O ("Rig");
 		tabs.startCameraPos = At (O ("StartPos"), 0, 1, -10).transform;
 		tabs.LeftCameraPos = At (O ("LeftPos"), -3, 1, -10).transform;
-		tabs.LeftPos = At (O ("PreviewLeft"), -2, 0, 0).transform;
-		tabs.RightPos = At (O ("PreviewRight"), 2, 0, 0).transform;
+		// Each preview point rides the panel its preview joins, and lies at (-2, 0, 0) or (2, 0, 0)
+		// when that panel rests: TabFBMenu at (-15.09, 10.53, 5) on the right tabs, TabMenu at
+		// (5.23, 10.53, 5) on the left ones.
+		tabs.LeftPos = At (O ("PreviewLeft", tabs.tabFBmenu), 13.09f, -10.53f, -5).transform;
+		tabs.RightPos = At (O ("PreviewRight", tabs.tabMenu), -3.23f, -10.53f, -5).transform;
 		tabs.Pilot = Asset ("PilotPreview");
 		tabs.Pet = Asset ("PetPreview");
 		tabs.Global = Asset ("GlobalBoard");

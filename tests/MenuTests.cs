@@ -153,7 +153,7 @@ public class SelectionTests
 		Game.Play ("SelectPet", 0.5f);
 		Assert.True (Game.Find ("GlobalTab").GetComponent<Toggle> ().isOn);
 		Vector3 start = Game.Find ("TabMenu").transform.position;
-		Host.Start ("SelectPet", "0.5:PilotTab.Click()");
+		Host.Start ("SelectPet", "0.5:PilotTab.Click()", "3:Menu.HideLeftBar()");
 		Host.Run (1f);
 		Assert.True (Tabmenu.tabpilot);
 		Assert.Single (StandIn.Objects (), g => g.name == "PilotPreview(Clone)");
@@ -162,6 +162,10 @@ public class SelectionTests
 		Assert.Single (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
 		Assert.True (start.x > 26f);
 		Assert.InRange (Game.Find ("TabMenu").transform.position.x, 5.2f, 5.4f);
+		// The previews ride their panels and come to rest in view.
+		Assert.InRange (Game.Find ("PilotPreview(Clone)").transform.position.x, 1.5f, 2.5f);
+		Host.Run (3f);
+		Assert.InRange (Game.Find ("GlobalBoard(Clone)").transform.position.x, -2.5f, -1.5f);
 		Tabmenu.tabpilot = false;
 		Tabmenu.tabGB = true;
 	}
