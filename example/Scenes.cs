@@ -706,13 +706,18 @@ public static class Scenes
 		var world = Add<PetWorld> (planet);
 		world.theWorld = planet;
 		world.layer = 1 << 8;
-		Add<BoxCollider> (planet).size = new Vector3 (20, 20, 20);
-		GameObject rock = At (O ("Rock", planet), 0, 10.5f, 12);
+		Add<SphereCollider> (planet).radius = 10;
+		// The rock stands on the surface, 45 degrees forward of the top.
+		GameObject rock = At (O ("Rock", planet), 0, 8.13f, 8.13f);
+		rock.transform.localEulerAngles = new Vector3 (45, 0, 0);
 		rock.layer = 8;
 		Add<BoxCollider> (rock).size = new Vector3 (6, 3, 2);
 		world.pet = new GameObject[14];
+		// Each pet has its own spot, standing upright on the surface: rows of five across the top.
 		for (int i = 0; i < 14; i++) {
-			GameObject pet = At (O ("Pet" + i, planet, "pet", false), 3 * (i % 5) - 6, 10.5f, 0);
+			Vector3 spot = new Vector3 (3 * (i % 5) - 6, 10, 4 * (i / 5) - 4).normalized * 10.5f;
+			GameObject pet = At (O ("Pet" + i, planet, "pet", false), spot.x, spot.y, spot.z);
+			pet.transform.localRotation = Quaternion.FromToRotation (Vector3.up, spot);
 			Add<Animation> (pet);
 			Add<Rigidbody> (pet).useGravity = false;
 			Add<BoxCollider> (pet);

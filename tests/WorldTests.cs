@@ -92,6 +92,10 @@ public class PetWorldTests
 		Host.Run (0.1f);
 		Assert.Equal ("idle", Game.Find ("Pet3").GetComponent<Animation> ().playing);
 		Assert.Equal ("fly", Game.Find ("Pet5").GetComponent<Animation> ().playing);
+		// The fed pet holds still on the turning planet.
+		Vector3 fed = Game.Find ("Pet3").transform.localPosition;
+		Host.Run (2f);
+		Assert.InRange (Vector3.Distance (fed, Game.Find ("Pet3").transform.localPosition), 0f, 0.5f);
 	}
 
 	[Fact]
@@ -111,12 +115,13 @@ public class PetWorldTests
 	[Fact]
 	public void BodiesAreHeldToThePlanetUpright ()
 	{
-		Game.Play ("PetWorld", 0.5f, "0:PlayerPrefs.isPet2=1");
+		Game.Play ("PetWorld", 0.5f, "0:PlayerPrefs.isPet2=1", "0.1:touch=300,200,0,40,Moved");
 		Transform pet = Game.Find ("Pet2").transform;
 		Vector3 up = (pet.position - Game.Find ("Planet").transform.position).normalized;
 		Assert.True (Game.Dot (pet.up, up) > 0.99f);
 		Host.Run (2f);
-		Assert.InRange (pet.position.y, 10f, 11.5f);
+		Assert.True (Game.Find ("Planet").transform.eulerAngles.x > 30f);
+		Assert.InRange ((pet.position - Game.Find ("Planet").transform.position).magnitude, 10.3f, 10.7f);
 		Assert.Equal (RigidbodyConstraints.FreezeRotation, pet.GetComponent<Rigidbody> ().constraints);
 	}
 }

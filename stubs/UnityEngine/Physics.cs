@@ -1,4 +1,4 @@
-// Stand-in for the physics of the Unity engine's API (UnityEngine): bodies, box colliders, contacts and ray casts.
+// Stand-in for the physics of the Unity engine's API (UnityEngine): bodies, box and sphere colliders, contacts and ray casts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,7 +64,7 @@ namespace UnityEngine
 		}
 
 		// The box in world space, as centre and half extents of its axis-aligned bounds.
-		internal void Bounds (out Vector3 c, out Vector3 e)
+		internal virtual void Bounds (out Vector3 c, out Vector3 e)
 		{
 			c = transform.TransformPoint (Center);
 			Vector3 h = Vector3.Scale (Size, transform.lossyScale) * 0.5f;
@@ -82,6 +82,20 @@ namespace UnityEngine
 		public Vector3 center, size = Vector3.one;
 		internal override Vector3 Center { get { return center; } }
 		internal override Vector3 Size { get { return size; } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		internal override Vector3 Center { get { return center; } }
+		internal override Vector3 Size { get { return Vector3.one * radius * 2; } }
+
+		internal override void Bounds (out Vector3 c, out Vector3 e)
+		{
+			c = transform.TransformPoint (center);
+			e = Vector3.one * radius;
+		}
 	}
 
 	public class Collision
@@ -149,6 +163,11 @@ namespace UnityEngine
 					var b = boxes [j];
 					if (a.c.gameObject == b.c.gameObject || a.max.x < b.min.x || b.max.x < a.min.x || a.max.y < b.min.y || b.max.y < a.min.y)
 						continue;
+					SphereCollider sphere = a.c as SphereCollider ?? b.c as SphereCollider;
+					Vector3 n = Vector3.zero;
+					float depth = sphere == null ? 0 : Depth (sphere, sphere == a.c ? b.c : a.c, out n);
+					if (sphere != null && depth <= 0)
+						continue;
 					Rigidbody ra = a.c.attachedRigidbody, rb = b.c.attachedRigidbody;
 					bool trigger = a.c.isTrigger || b.c.isTrigger;
 					bool moving = (ra != null && !ra.isKinematic) || (rb != null && !rb.isKinematic);
@@ -158,10 +177,35 @@ namespace UnityEngine
 					now.Add (key);
 					if (!touching.Contains (key))
 						Contact (a.c, b.c, trigger);
-					if (!trigger)
+					if (!trigger && sphere != null)
+						PushOut (sphere == a.c ? rb : ra, n, depth);
+					else if (!trigger)
 						Separate (ra, a.min, a.max, rb, b.min, b.max);
 				}
 			touching = now;
+		}
+
+		// How far a box reaches into a sphere: the box's reach along the line n from the sphere's
+		// centre to the box's, less the distance left beyond the radius.
+		static float Depth (SphereCollider s, Collider box, out Vector3 n)
+		{
+			Vector3 d = box.transform.TransformPoint (box.Center) - s.transform.TransformPoint (s.center);
+			n = d.normalized;
+			Vector3 h = Vector3.Scale (box.Size, box.transform.lossyScale) * 0.5f;
+			Quaternion q = box.transform.rotation;
+			float reach = Mathf.Abs (Vector3.Dot (q * Vector3.right, n)) * h.x + Mathf.Abs (Vector3.Dot (q * Vector3.up, n)) * h.y + Mathf.Abs (Vector3.Dot (q * Vector3.forward, n)) * h.z;
+			return s.radius + reach - d.magnitude;
+		}
+
+		// A moving body that sinks into a sphere is pushed out along the line from its centre; it
+		// loses its speed into the sphere, and some of its speed along the surface.
+		static void PushOut (Rigidbody body, Vector3 n, float depth)
+		{
+			if (body == null || body.isKinematic)
+				return;
+			body.transform.position += n * depth;
+			Vector3 normal = n * Vector3.Dot (body.velocity, n);
+			body.velocity = (body.velocity - normal) * 0.9f + (Vector3.Dot (normal, n) > 0 ? normal : Vector3.zero);
 		}
 
 		// A moving body is pushed out of a box it sinks into, along the axis of least overlap; it
