@@ -204,8 +204,8 @@ namespace UnityEngine
 			if (body == null || body.isKinematic)
 				return;
 			body.transform.position += n * depth;
-			Vector3 normal = n * Vector3.Dot (body.velocity, n);
-			body.velocity = (body.velocity - normal) * 0.9f + (Vector3.Dot (normal, n) > 0 ? normal : Vector3.zero);
+			float away = Vector3.Dot (body.velocity, n);
+			body.velocity = (body.velocity - n * away) * 0.9f + n * Mathf.Max (away, 0);
 		}
 
 		// A moving body is pushed out of a box it sinks into, along the axis of least overlap; it
