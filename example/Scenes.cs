@@ -135,17 +135,26 @@ public static class Scenes
 		return s;
 	}
 
+	// A creep is authored turned half round, so that once its Start turns it, its own axes are the
+	// world's and its moves go the way they are written.
+	static BasicObstacle Creep (string name, GameObject s, float x, float z)
+	{
+		GameObject go = Obstacle (name, s, x, z);
+		go.transform.localEulerAngles = new Vector3 (0, 180, 0);
+		return Add<BasicObstacle> (go);
+	}
+
 	static void Basic (GameObject s, int world, int index)
 	{
-		var a = Add<BasicObstacle> (Obstacle ("Creep1", s, -4, 30));
+		var a = Creep ("Creep1", s, -4, 30);
 		a.moveSide = true;
 		a.moveFww = index == 4;
-		var b = Add<BasicObstacle> (Obstacle ("Creep2", s, 0, 55));
+		var b = Creep ("Creep2", s, 0, 55);
 		b.doubleAct = index == 3;
 		b.moveFww = index % 2 == 0 || b.doubleAct;
-		GameObject orbit = Obstacle ("Creep3", s, 2, 80);
-		Add<BasicObstacle> (orbit).orbit = true;
-		At (O ("Moon", orbit), 1.5f, 2, 0);
+		var orbit = Creep ("Creep3", s, 2, 80);
+		orbit.orbit = true;
+		At (O ("Moon", orbit.gameObject), 1.5f, 2, 0);
 		if (world == 1 && index == 3)
 			Obstacle ("Noxi", s, 4, 90);
 		if ((world == 4 || world == 7) && index > 1 && index < 5) {
@@ -164,7 +173,7 @@ public static class Scenes
 		trigger.isTrigger = true;
 		trigger.size = new Vector3 (14, 10, 2);
 		Add<w2_obstacleActivator> (trigger.gameObject);
-		Add<BasicObstacle> (Obstacle ("Creep2", s, 2, 80));
+		Creep ("Creep2", s, 2, 80);
 	}
 
 	static void World3 (GameObject s, int index)

@@ -111,13 +111,13 @@ public class BasicObstacle : MonoBehaviour
                         if (player.position.z > transform.position.z - actDistance)
                         {
                                 act = true;
-                                // Exact float match; only an obstacle placed exactly on an outer
-                                // lane at x = ±4 takes these branches and moves inward.
-                                if (transform.position.x == -4f)
+                                // An obstacle on an outer lane at x = ±4, however far it has
+                                // floated from it, takes these branches and moves inward.
+                                if (transform.position.x <= -3f)
                                 {
                                         iTween.MoveBy(this.gameObject, iTween.Hash("amount", new Vector3(2, 0, 0), "time", actTime, "easetype", iTween.EaseType.easeOutQuart, "islocal", true));
                                 }
-                                else if (transform.position.x == 4f)
+                                else if (transform.position.x >= 3f)
                                 {
                                         iTween.MoveBy(this.gameObject, iTween.Hash("amount", new Vector3(-2, 0, 0), "time", actTime, "easetype", iTween.EaseType.easeOutQuart, "islocal", true));
                                 }

@@ -25,9 +25,9 @@ public class BulletTrigger : MonoBehaviour {
 			if(obj.tag == "Obstacle" && obj.name != "Noxi" && obj.name != "obs9_1" && hitCount>0){
 				if(obj.name != "Boss"){
 					if(Application.loadedLevel == 7){
-						// Passes a Transform, not the GameObject; the collider is then disabled so
-						// it cannot hit again.
-						Destroy(this.transform);
+						// The bullet is removed; the collider is disabled at once so it cannot hit
+						// again this frame.
+						Destroy(this.gameObject);
 						GetComponent<BoxCollider>().enabled = false;
 					}
 					// Range(-1, 1) for ints gives -1 or 0, so the turn is -45 or 45 degrees.
@@ -46,9 +46,7 @@ public class BulletTrigger : MonoBehaviour {
 					obj.GetComponent<Rigidbody>().AddForce((Vector3.right*r+Vector3.up+Vector3.forward*2)*1000);
 					obj.GetComponent<Rigidbody>().AddTorque(Vector3.back*r*2000);
 					
-					// The count only goes down while SFX is on, so with sound off this never runs
-					// out.
-					if(UserSettings.SFX && hitCount > 0 && hitCount <=3)
+					if(hitCount > 0 && hitCount <=3)
 						hitCount--;
 					
 					if(hitCount <= 0){

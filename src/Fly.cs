@@ -19,8 +19,8 @@ public class Fly : MonoBehaviour
     }
     IEnumerator Example()
     {
-        // Integer Range gives -1 or 0 for each component. The kick repeats every 10 s.
-        GetComponent<Rigidbody>().AddForce(new Vector3(UnityEngine.Random.Range(-1,1), UnityEngine.Random.Range(-1, 1), 0).normalized*12);
+        // Integer Range gives -1, 0 or 1 for each component. The kick repeats every 10 s.
+        GetComponent<Rigidbody>().AddForce(new Vector3(UnityEngine.Random.Range(-1,2), UnityEngine.Random.Range(-1, 2), 0).normalized*12);
         yield return new WaitForSeconds(10);
         StartCoroutine(Example());
     }

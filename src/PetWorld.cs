@@ -21,7 +21,7 @@ public class PetWorld : MonoBehaviour {
 	public GameObject[] pet;
 
 	//Main esu rotation.
-	private float decelerate = 1f;
+	private float decelerate = 1.05f;
     private float rotationRate = 0.2f;
 
 	// Use this for initialization
@@ -60,7 +60,7 @@ public class PetWorld : MonoBehaviour {
                 Vector3 origin = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
                 //Start detecting
-                if (Physics.Raycast(ray, out hit, layer)) //Detection of touch on the object
+                if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer)) //Detection of touch on the object
                 {
                     if (Touched)
                     {
@@ -71,8 +71,8 @@ public class PetWorld : MonoBehaviour {
 		}
 		//Integrated touch for the worldspace*
 		theWorld.transform.Rotate(delY * rotationRate * Time.deltaTime * 2, -delX * rotationRate * Time.deltaTime * 2, 0, Space.World);
-        // decelerate is 1, so dividing leaves the deltas unchanged and the world keeps turning
-        // after the finger stops moving.
+        // Each step divides the deltas by decelerate, so the world slows to a stop after the
+        // finger stops moving.
         delX /= decelerate; //Decelerate world
         delY /= decelerate;
 

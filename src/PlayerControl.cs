@@ -126,11 +126,13 @@ public class PlayerControl : MonoBehaviour
 			leftJoy.parent.GetComponent<CNJoystick> ().DragRadius *= 0.75f;
 		}
 		// Pinning the first and last curve keys makes the jump start at full height factor 1 and
-		// end at 0. The curve must have at least three keys.
-		jumpCurve.keys [0].time = 0;
-		jumpCurve.keys [0].value = 1;
-		jumpCurve.keys [2].time = 1;
-		jumpCurve.keys [2].value = 0;
+		// end at 0. The curve must have at least three keys; keys is a copy, so it is set back.
+		Keyframe[] keys = jumpCurve.keys;
+		keys [0].time = 0;
+		keys [0].value = 1;
+		keys [2].time = 1;
+		keys [2].value = 0;
+		jumpCurve.keys = keys;
 		Move();
 	}
 
@@ -195,11 +197,14 @@ public class PlayerControl : MonoBehaviour
 		}
 
 		// A right stick pushed up-left while the left stick is idle triggers a dodge to x = -4
-		// whenever the pet skill is ready. This check runs every frame, apart from Flick.
+		// whenever the pet skill is ready, and spends it as Flick does. This check runs every
+		// frame, apart from Flick.
 		if ((rightJoy.localPosition.x < -0.2f && rightJoy.localPosition.y > 0.2f && leftJoy.localPosition.x < 0.2f && leftJoy.localPosition.y < 0.2f) && SkillControl.petCD <= 0) {
+			SkillControl.petCD = SkillControl.basePetCD;
 			hitTemp.x = -2;
 			tx = hitTemp.x * 2;
 			sx = transform.position.x;		
+			if(!bonusing)
 			StartCoroutine (JumpTo (-4));
 		}
 		// Five bonus points start the flight after the current blast ends plus 0.2 seconds. Only

@@ -44,7 +44,8 @@ public class PlayerStatus : MonoBehaviour
     float tTime;
 
     Transform LastCameraTF;
-    Transform dieShadow;
+    Vector3 dieShadow;
+    float scoreFraction;
 
     public static Vector3 pinPoint;
 
@@ -156,9 +157,11 @@ public class PlayerStatus : MonoBehaviour
         {
             if (scorerunning)
             {
-                // 35 * 3.14567 ≈ 110 points per second. The cast truncates each frame, so at 60
-                // fps (≈1.83 per frame) only 1 point is added per frame.
-                score += (int)(Time.deltaTime * 35 * 3.14567f);
+                // 35 * 3.14567 ≈ 110 points per second; the fraction a frame leaves is carried to
+                // the next, so the rate does not depend on the frame rate.
+                scoreFraction += Time.deltaTime * 35 * 3.14567f;
+                score += (int)scoreFraction;
+                scoreFraction -= (int)scoreFraction;
             }
         }
         else
@@ -630,7 +633,7 @@ public class PlayerStatus : MonoBehaviour
             if (Application.loadedLevelName != "boss")
             {
                 // The shadow position recorded here is where revive puts the shadow back.
-                dieShadow = GameObject.FindWithTag("Shadow").transform;
+                dieShadow = GameObject.FindWithTag("Shadow").transform.position;
             }
             // Over 5 s, speed eases from 1 to 0 through upValue while the camera tilts down.
             Hashtable ht = new Hashtable();
@@ -661,7 +664,7 @@ public class PlayerStatus : MonoBehaviour
         GameObject.FindWithTag("Player").GetComponent<Collider>().enabled = true;
         player.GetChild(0).localPosition = Vector3.zero;
         player.GetChild(0).localEulerAngles = Vector3.zero;
-        GameObject.FindWithTag("Shadow").transform.position = dieShadow.position;
+        GameObject.FindWithTag("Shadow").transform.position = dieShadow;
         GameObject.FindWithTag("UICam").transform.GetChild(0).gameObject.SetActive(true);
         Destroy(player.GetChild(0).GetComponent<iTween>());
         if (PlayerControl.isDragControl == 1)

@@ -356,7 +356,11 @@ public class SkillControl : MonoBehaviour
 				}
 				if(PlayerStatus.blastTime > 0f)
 				{
-					StartCoroutine(PushBlast( 0f, obj.GetComponent<Rigidbody>()));
+					if(obj.name == "obs5_1_sub"){
+						StartCoroutine(PushBlast( 0f, obj.transform.parent.GetComponent<Rigidbody>()));
+					}else{
+						StartCoroutine(PushBlast( 0f, obj.GetComponent<Rigidbody>()));
+					}
 				}
 			}
 		}

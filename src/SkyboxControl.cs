@@ -27,8 +27,8 @@ public class SkyboxControl : MonoBehaviour {
 			// val.
 			val += Time.deltaTime/sec;
 			sky.SetFloat("_Blend", val);
-			// Moves a fraction of the gap each frame, so the deep tint only nears the target and
-			// is never set to it exactly.
+			// Moves a fraction of the gap each frame; the deep tint is set to the target when the
+			// blend ends.
 			water.SetColor("_DeepWaterTint", Color.Lerp(
 				water.GetColor("_DeepWaterTint"), deepWaterTint[GameplayManager.selectWorld-1],Time.deltaTime/sec));
 			// Blends from the previous world's colour, so selectWorld must be at least 2 while
@@ -42,6 +42,7 @@ public class SkyboxControl : MonoBehaviour {
 			{
 				sky.SetFloat("_Blend", 1);
 				water.SetColor("_ShallowWaterTint",waterColor[GameplayManager.selectWorld-1]);
+				water.SetColor("_DeepWaterTint",deepWaterTint[GameplayManager.selectWorld-1]);
 				changing = false;
 				RenderSettings.skybox = skyMat[GameplayManager.selectWorld-1];
 				sky = RenderSettings.skybox;

@@ -35,10 +35,13 @@ public class StartCam : MonoBehaviour
         vrCam = GameObject.FindWithTag("vrCam").GetComponent<Camera>();
         // Doubled for the intro; set back to 1 when camState reaches 5.
         PlayerControl.speedFactor = 2;
-        camCurve.keys[0].time = 0;
-        camCurve.keys[0].value = 1;
-        camCurve.keys[2].time = 1;
-        camCurve.keys[2].value = 0;
+        // keys is a copy, so the pinned ends are set back on the curve.
+        Keyframe[] keys = camCurve.keys;
+        keys[0].time = 0;
+        keys[0].value = 1;
+        keys[2].time = 1;
+        keys[2].value = 0;
+        camCurve.keys = keys;
         StartCoroutine(State(camState));
         // Hidden during the intro; shown again at the end only when isDragControl is 1.
         GameObject.FindWithTag("Warn").transform.GetChild(0).gameObject.SetActive(false);

@@ -102,14 +102,10 @@ public class Tabmenu : MonoBehaviour {
 				Destroy(PreObjL);
 				PreObjR =(GameObject) Instantiate(Pilot, RightPos.position, RightPos.transform.rotation);
 				PreObjL = (GameObject)Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
-				// Switching straight from pet to pilot keeps the current bar cycle rather than
-				// restarting it.
-				if(isPet == false)
-				{
-					// If no prefab is assigned for the tab, expBar index 0 or 1 must still exist
-					// when this countdown completes.
-					isExp = false;
-				}
+				// Switching straight from pet to pilot rebuilds the bar at once, as checkpre is
+				// still set. If no prefab is assigned for the tab, expBar index 0 or 1 must still
+				// exist when this countdown completes.
+				isExp = false;
 				isScore = false;
 				isPilot = true;
 				isPet = false;
@@ -132,10 +128,7 @@ public class Tabmenu : MonoBehaviour {
 				Destroy(PreObjL);
 				PreObjR = (GameObject)Instantiate(Pet, RightPos.position, RightPos.transform.rotation);
 				PreObjL = (GameObject)Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
-				if(isPilot == false)
-				{
-					isExp = false;
-				}
+				isExp = false;
 				isScore = false;
 				isPilot = false;
 				isPet = true;

@@ -15,13 +15,11 @@ public class nextButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         player = GameObject.Find("[Player]");
+        next.onClick.AddListener(() => { nextPage(); });
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        // Runs every frame, so a new listener is added each frame and one click calls nextPage
-        // once per frame elapsed.
-        next.onClick.AddListener(() => { nextPage(); });
 	}
 
     void nextPage()

@@ -18,13 +18,13 @@ public class obstacle6_2 : MonoBehaviour
          
         void Update () 
         { 
-                // Exact angle compare; a new tween starts only when the rotation lands exactly on
-                // an end angle.
-                if (transform.eulerAngles.z == 0) { 
+                // A new tween starts when the rotation lands on an end angle, to within a
+                // hundredth of a degree.
+                if (Mathf.Abs (Mathf.DeltaAngle (transform.eulerAngles.z, 0)) < 0.01f) { 
 						iTween.RotateTo(this.gameObject,iTween.Hash("rotation",new Vector3(0,0,110),"time",1f,"easetype",iTween.EaseType.easeInOutQuad));
                 } 
 
-                if (transform.eulerAngles.z==110) { 
+                if (Mathf.Abs (Mathf.DeltaAngle (transform.eulerAngles.z, 110)) < 0.01f) { 
 						iTween.RotateTo(this.gameObject,iTween.Hash("rotation",new Vector3(0,0,0),"time",1f,"easetype",iTween.EaseType.easeInOutQuad));
                 } 
         } 

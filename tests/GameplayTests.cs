@@ -132,6 +132,9 @@ public class SteerTests
 		Assert.True (control.jumping);
 		Host.Run (3f);
 		Assert.Equal (0f, Player.transform.position.x, 2);
+		// Holding the right stick up-left dodges once and spends the cooldown.
+		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)", "12:touch=1080,100,0,0,Began", "12.1:touch=1040,140,-40,40,Moved");
+		Assert.InRange (SkillControl.petCD, 4f, 5f);
 	}
 
 	[Fact]
@@ -258,8 +261,11 @@ public class PowerTests
 	{
 		Game.Play ("newGameplay", 12f, "0:PlayerStatus.scorerunning=true", "1:[Scene].LifeSet(99)");
 		Assert.True (PlayerStatus.score > 0);
-		PlayerStatus.scorerunning = false;
 		int score = PlayerStatus.score;
+		Host.Run (1f);
+		Assert.InRange (PlayerStatus.score - score, 105, 115);
+		PlayerStatus.scorerunning = false;
+		score = PlayerStatus.score;
 		Host.Run (1f);
 		Assert.Equal (score, PlayerStatus.score);
 		PlayerStatus.scorerunning = false;

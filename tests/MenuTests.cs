@@ -166,6 +166,12 @@ public class SelectionTests
 		Assert.InRange (Game.Find ("PilotPreview(Clone)").transform.position.x, 1.5f, 2.5f);
 		Host.Run (3f);
 		Assert.InRange (Game.Find ("GlobalBoard(Clone)").transform.position.x, -2.5f, -1.5f);
+		// A switch straight from the pilot tab to the pet tab shows the pet's bar at once.
+		Host.Start ("SelectPet", "0.5:PilotTab.Click()", "3:PetTab.Click()");
+		Host.Run (3.1f);
+		Assert.Single (StandIn.Objects (), g => g.name == "PetExp(Clone)");
+		Assert.DoesNotContain (StandIn.Objects (), g => g.name == "PilotExp(Clone)");
+		Tabmenu.tabpet = false;
 		Tabmenu.tabpilot = false;
 		Tabmenu.tabGB = true;
 	}

@@ -20,6 +20,14 @@ public class ObstacleTests
 		World (1, 12f);
 		Assert.DoesNotContain (Named ("Creep1"), g => g.transform.position.z < PlayerZ - 26);
 		Assert.Contains (Named ("Creep1"), g => g.transform.position.z < PlayerZ + 20 && Mathf.Abs (g.transform.position.x + 4) > 1f);
+		// Those that only move sideways, however far they floated, move inward from the outer lane.
+		var passed = new List<float> ();
+		for (int i = 0; i < 60; i++) {
+			Host.Run (0.25f);
+			passed.AddRange (Named ("Creep1").Where (g => !g.GetComponent<BasicObstacle> ().moveFww && g.transform.position.z < PlayerZ + 10).Select (g => g.transform.position.x));
+		}
+		Assert.True (passed.Count > 5, string.Join (" ", passed));
+		Assert.All (passed, x => Assert.InRange (x, -3f, -1.4f));
 
 		World (3, 12f);
 		Assert.Contains (Named ("Ribs"), r => r.transform.Cast<Transform> ().Count (t => t.gameObject.activeSelf) >= 2);

@@ -162,17 +162,20 @@ public class SkillTests
 	public void ShurikenKnocksThreeObstaclesThenGoes ()
 	{
 		Game.Play ("newGameplay", 0.1f);
-		GameObject shot = Object.Instantiate ((GameObject)GameObject.Find ("Skill").GetComponent<SkillControl> ().bullet [1]);
-		GameObject shu = shot.transform.GetChild (0).gameObject;
-		for (int i = 0; i < 3; i++) {
-			GameObject o = new GameObject ("Rock" + i);
-			o.tag = "Obstacle";
-			o.AddComponent<BoxCollider> ();
-			o.AddComponent<Rigidbody> ().isKinematic = true;
-			shu.SendMessage ("OnTriggerEnter", o.GetComponent<Collider> ());
-			Assert.False (o.GetComponent<Rigidbody> ().isKinematic);
+		foreach (bool sfx in new [] { true, false }) {
+			UserSettings.SFX = sfx;
+			GameObject shot = Object.Instantiate ((GameObject)GameObject.Find ("Skill").GetComponent<SkillControl> ().bullet [1]);
+			GameObject shu = shot.transform.GetChild (0).gameObject;
+			for (int i = 0; i < 3; i++) {
+				GameObject o = new GameObject ("Rock" + i);
+				o.tag = "Obstacle";
+				o.AddComponent<BoxCollider> ();
+				o.AddComponent<Rigidbody> ().isKinematic = true;
+				shu.SendMessage ("OnTriggerEnter", o.GetComponent<Collider> ());
+				Assert.False (o.GetComponent<Rigidbody> ().isKinematic);
+			}
+			Assert.False (shu.GetComponent<Collider> ().enabled);
 		}
-		Assert.False (shu.GetComponent<Collider> ().enabled);
 		GameObject boss = new GameObject ("Boss");
 		boss.tag = "Obstacle";
 		Boss.takedamage = false;

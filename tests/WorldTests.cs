@@ -68,8 +68,10 @@ public class TutorialTests
 		book = Game.Find ("Pages").GetComponent<Tutorial> ();
 		Assert.False (book.LeftButton.activeSelf);
 		book.SetCurrentPanel (1);
+		book.SetCurrentPanel (1);
 		book.gameObject.SetActive (false);
 		Assert.True (book.tutorialPanel [0].activeSelf);
+		Assert.True (book.RightButton.activeSelf && !book.LeftButton.activeSelf);
 	}
 }
 
@@ -96,6 +98,10 @@ public class PetWorldTests
 		Vector3 fed = Game.Find ("Pet3").transform.localPosition;
 		Host.Run (2f);
 		Assert.InRange (Vector3.Distance (fed, Game.Find ("Pet3").transform.localPosition), 0f, 0.5f);
+		// The finger stopped long ago, so the world has come to rest.
+		float yaw = Game.Find ("Planet").transform.eulerAngles.y;
+		Host.Run (1f);
+		Assert.Equal (yaw, Game.Find ("Planet").transform.eulerAngles.y, 1);
 	}
 
 	[Fact]
@@ -115,7 +121,8 @@ public class PetWorldTests
 	[Fact]
 	public void BodiesAreHeldToThePlanetUpright ()
 	{
-		Game.Play ("PetWorld", 0.5f, "0:PlayerPrefs.isPet2=1", "0.1:touch=300,200,0,40,Moved");
+		string[] drag = Enumerable.Range (5, 100).Select (i => i * 0.02f + ":touch=300,200,0,40,Moved").ToArray ();
+		Game.Play ("PetWorld", 0.5f, drag.Concat (new [] { "0:PlayerPrefs.isPet2=1" }).ToArray ());
 		Transform pet = Game.Find ("Pet2").transform;
 		Vector3 up = (pet.position - Game.Find ("Planet").transform.position).normalized;
 		Assert.True (Game.Dot (pet.up, up) > 0.99f);

@@ -201,6 +201,7 @@ namespace UnityEngine
 		internal const float PI = (float)Math.PI;
 		internal const float Deg2Rad = PI / 180f;
 		internal const float Rad2Deg = 180f / PI;
+		public const float Infinity = float.PositiveInfinity;
 		internal static float Sin (float f) { return (float)Math.Sin (f); }
 		internal static float Cos (float f) { return (float)Math.Cos (f); }
 		internal static float Asin (float f) { return (float)Math.Asin (f); }
@@ -215,6 +216,7 @@ namespace UnityEngine
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
+		public static float DeltaAngle (float from, float to) { float d = (to - from) % 360f; return d > 180f ? d - 360f : d <= -180f ? d + 360f : d; }
 	}
 
 	public struct Keyframe
