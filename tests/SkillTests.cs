@@ -156,6 +156,17 @@ public class SkillTests
 		skill.gameObject.SendMessage ("OnTriggerEnter", b.GetComponent<Collider> ());
 		Host.Run (0.6f);
 		Assert.Equal (2, PlayerStatus.life);
+		// Under a blast, a sub-part pushes its parent's body.
+		Rigidbody parent = new GameObject ("obs5_1").AddComponent<Rigidbody> ();
+		parent.isKinematic = true;
+		GameObject sub = new GameObject ("obs5_1_sub");
+		sub.tag = "Obstacle";
+		sub.transform.parent = parent.transform;
+		PlayerStatus.blastTime = 1f;
+		skill.gameObject.SendMessage ("OnTriggerEnter", sub.AddComponent<BoxCollider> ());
+		Host.Run (0.1f);
+		Assert.False (parent.isKinematic);
+		Assert.Equal (0, StandIn.Exceptions);
 	}
 
 	[Fact]
