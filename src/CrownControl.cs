@@ -47,16 +47,16 @@ public class CrownControl : MonoBehaviour {
 	}
 	
 	public static bool CheckCrown (){
-		bool nc = false;
+		bool allCrowned = false;
 		// True only when scenes 1-10 all hold a crown above 4; stops at the first miss.
 		for (int i=1; i<11;i++){
 			if (LoadCrown(i) > 4){
-				nc = true;
+				allCrowned = true;
 			}else{
-				nc = false;
+				allCrowned = false;
 				break;
 			}
 		}			
-		return nc;
+		return allCrowned;
 	}
 }

@@ -29,17 +29,16 @@ public class Illusion : MonoBehaviour
         // Random.Range with ints excludes the max, so the offset is -2, 0 or +2 on x, picking one
         // of three lanes.
         trueForm.position += new Vector3(2 * Random.Range(-1, 2), 0f, 0f);
-        (trueForm).gameObject.SetActive(false);
+        trueForm.gameObject.SetActive(false);
     }
 
     private void Update()
     {
         if (!act)
         {
-            var p = player.position;
             // Triggers once the player is within 45 units behind this object on z; act is never
             // reset.
-            if (p.z > transform.position.z - 45f)
+            if (player.position.z > transform.position.z - 45f)
             {
                 act = true;
             }
@@ -52,13 +51,13 @@ public class Illusion : MonoBehaviour
             iRange -= Time.deltaTime * 0.85f;
             for (var i = 0; i < 3; i++)
             {
-                (mat[i]).GetComponent<Renderer>().material.SetFloat("_AllPower", range);
-                (mat[i]).GetComponent<Renderer>().material.SetFloat("_InnerColorPower", iRange);
+                mat[i].GetComponent<Renderer>().material.SetFloat("_AllPower", range);
+                mat[i].GetComponent<Renderer>().material.SetFloat("_InnerColorPower", iRange);
             }
             // show makes the reveal and effects run once, roughly 0.8 seconds after triggering.
             if (range < 1f && !show)
             {
-                (trueForm).gameObject.SetActive(true);
+                trueForm.gameObject.SetActive(true);
                 DisappearFx.GetComponent<ParticleSystem>().playbackSpeed = 3f;
                 Destroy(Instantiate(DisappearFx, illusion[0].transform.position + new Vector3(0f, 2f, -1f), Quaternion.identity), 5f);
                 Destroy(Instantiate(DisappearFx, illusion[1].transform.position + new Vector3(0f, 2f, -1f), Quaternion.identity), 5f);

@@ -13,7 +13,7 @@ public class LookAtBehaviour : MonoBehaviour
 		// With no Target assigned, the object keeps its current rotation.
 		if (Target != null)
 		{
-			base.transform.LookAt(Target);
+			transform.LookAt(Target);
 		}
 	}
 }

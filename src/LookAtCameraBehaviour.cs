@@ -8,10 +8,10 @@ public class LookAtCameraBehaviour : MonoBehaviour
 
 	private void Update()
 	{
-		if (!(Camera.current == null))
+		if (Camera.current != null)
 		{
 			// Aiming at its own height, it turns only about the vertical axis.
-			base.transform.LookAt(new Vector3(Camera.current.transform.position.x, base.transform.position.y, Camera.current.transform.position.z));
+			transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
 		}
 	}
 }

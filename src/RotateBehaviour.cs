@@ -11,6 +11,6 @@ public class RotateBehaviour : MonoBehaviour
 	private void Update()
 	{
 		// RotationAmount is Euler degrees per second, independent of frame rate.
-		base.transform.Rotate(RotationAmount * Time.deltaTime);
+		transform.Rotate(RotationAmount * Time.deltaTime);
 	}
 }

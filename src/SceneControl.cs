@@ -86,7 +86,7 @@ public class SceneControl : MonoBehaviour {
 		// One section is spawned each time the player passes another 100 units from initDistance.
 		if (distance > initDistance + sectionCurrent * sectionDistance) {
 			if(currentQeue < sectionQeue.Count){
-				if((sectionQeue[currentQeue].gameObject).name == "section1"){
+				if(sectionQeue[currentQeue].name == "section1"){
 					// Each new world's section1 shifts the spawn origin 500 units, except the very
 					// first, which is offset back to 0.
 					initDistance+=500;

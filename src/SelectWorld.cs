@@ -13,7 +13,7 @@ public class SelectWorld : MonoBehaviour
 
 	private void Start()
 	{
-		blackPanel.SetActive(value: false);
+		blackPanel.SetActive(false);
 		// Only the PreLoadGameplay scene loads newGameplay in the background and schedules
 		// StartScene, about 4.5 seconds after Start.
 		if (Application.loadedLevelName == "PreLoadGameplay")
@@ -26,27 +26,27 @@ public class SelectWorld : MonoBehaviour
 
 	public void BossScene()
 	{
-		int num = 0;
+		int crowns = 0;
 		// Reads the keys crown11 through crown110, and a missing key counts as zero.
 		for (int i = 1; i < 11; i++)
 		{
-			num += PlayerPrefs.GetInt("crown1" + i);
+			crowns += PlayerPrefs.GetInt("crown1" + i);
 		}
 		// The boss stage needs 50 crowns in total, for example five in each of ten worlds.
-		if (num >= 50)
+		if (crowns >= 50)
 		{
 			Application.LoadLevel("boss");
 		}
 		else
 		{
-			crowncheck.SetActive(value: true);
+			crowncheck.SetActive(true);
 		}
 	}
 
 	public void Selectworldmap(int worldMap)
 	{
 		GameplayManager.selectWorld = worldMap;
-		blackPanel.SetActive(value: true);
+		blackPanel.SetActive(true);
 		SceneControl.debugSelectWorld = worldMap;
 		if (SceneControl.debugSelectWorld != 0)
 		{
@@ -128,7 +128,7 @@ public class SelectWorld : MonoBehaviour
 		loadCom = true;
 		GetComponent<SelectWorld>().enabled = false;
 		asyncS.allowSceneActivation = true;
-		Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public void GotoScene(string name)

@@ -24,8 +24,7 @@ public class SmoothRandom
         float t = Time.time * 0.01f * speed;
         // The extra 0.01 factor makes this change 100 times slower than GetVector3 at the same
         // speed.
-        float b = Get().HybridMultifractal(t * 0.01f, 15.7f, .65f);
-        return b;
+        return Get().HybridMultifractal(t * 0.01f, 15.7f, .65f);
     }
 
     /// <summary>

@@ -31,9 +31,9 @@ public class Tabmenu : MonoBehaviour {
 		mainCamera.transform.position = startCameraPos.position;
 				// Depth is the sum of both z offsets, so the panel lands on the plane where it
 				// sits; x of 1.35 screen widths places tabMenu off the right edge at start.
-				p = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
-				pfb = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
-		pui = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+				p = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
+				pfb = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+		pui = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
 		tabMenu.transform.position = p;
 		tabFBmenu.transform.position = pfb;
 		UI.transform.position = pui;
@@ -93,9 +93,9 @@ public class Tabmenu : MonoBehaviour {
 		{
 			logo.transform.position = Vector3.Lerp (logo.transform.position, elogo.position, Time.deltaTime * speedL);
 			mainCamera.transform.position = Vector3.Lerp (mainCamera.transform.position, LeftCameraPos.position, Time.deltaTime * speedL);
-			p = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.67f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
-			pfb = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * -0.61f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
-			pui = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			p = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.67f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
+			pfb = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * -0.61f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			pui = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
 			if(isPilot==false)
 			{
 				Destroy(PreObjR);
@@ -119,9 +119,9 @@ public class Tabmenu : MonoBehaviour {
 		{
 			logo.transform.position = Vector3.Lerp (logo.transform.position, elogo.position, Time.deltaTime * speedL);
 			mainCamera.transform.position = Vector3.Lerp (mainCamera.transform.position, LeftCameraPos.position, Time.deltaTime * speedL);
-			p = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.67f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
-			pfb = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * -0.61f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
-			pui = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			p = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.67f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
+			pfb = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * -0.61f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			pui = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
 			if(isPet==false)
 			{
 				Destroy(PreObjR);
@@ -141,9 +141,9 @@ public class Tabmenu : MonoBehaviour {
 		{
 			logo.transform.position = Vector3.Lerp (logo.transform.position, slogo.position, Time.deltaTime * speedR);
 			mainCamera.transform.position = Vector3.Lerp (mainCamera.transform.position, startCameraPos.position, Time.deltaTime * speedR);
-			p = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
-			pfb = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
-			pui = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			p = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
+			pfb = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			pui = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
 			if(isGlobal == false)
 			{
 				Destroy(PreObjR);
@@ -173,9 +173,9 @@ public class Tabmenu : MonoBehaviour {
 		{
 			logo.transform.position = Vector3.Lerp (logo.transform.position, slogo.position, Time.deltaTime * speedR);
 			mainCamera.transform.position = Vector3.Lerp (mainCamera.transform.position, startCameraPos.position, Time.deltaTime * speedR);
-			p = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
-			pfb = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
-			pui = base.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			p = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 1.35f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabMenu.transform.localPosition.z)));
+			pfb = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.01f, Screen.height * 1.05f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
+			pui = GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Screen.width * 0.49f, Screen.height * 0.46f, Mathf.Abs(transform.localPosition.z) + Mathf.Abs( tabFBmenu.transform.localPosition.z)));
 			if(isScore == false)
 			{
 				Destroy(PreObjL);
@@ -203,13 +203,13 @@ public class Tabmenu : MonoBehaviour {
 	void SetEnable(bool pilot, bool pet, bool fb)
 	{
 		// Only toggles sprites on the Pet and Pilot objects themselves; fb is ignored.
-		SpriteRenderer[] spite1 = Pet.GetComponentsInChildren<SpriteRenderer>();
-		SpriteRenderer[] spite = Pilot.GetComponentsInChildren<SpriteRenderer>();
-		for (int i = 0; i < spite1.Length; i++) {
-			spite1[i].enabled = pet;
+		SpriteRenderer[] petSprites = Pet.GetComponentsInChildren<SpriteRenderer>();
+		SpriteRenderer[] pilotSprites = Pilot.GetComponentsInChildren<SpriteRenderer>();
+		for (int i = 0; i < petSprites.Length; i++) {
+			petSprites[i].enabled = pet;
 		}
-		for (int i = 0; i < spite.Length; i++) {
-			spite[i].enabled = pilot;
+		for (int i = 0; i < pilotSprites.Length; i++) {
+			pilotSprites[i].enabled = pilot;
 		}
 	}
 

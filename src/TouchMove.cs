@@ -32,16 +32,14 @@ public class TouchMove : MonoBehaviour {
 				secondClick = Input.mousePosition;
 				// Rotation speed grows with distance from the press point, not with mouse motion;
 				// a 100 px offset at 60 fps turns about 1.7 degrees per frame.
-				float tempf = firstClick.x-secondClick.x;
-				MidObj.transform.Rotate(new Vector3(0,-tempf*Time.deltaTime,0));
+				MidObj.transform.Rotate(new Vector3(0,-(firstClick.x-secondClick.x)*Time.deltaTime,0));
 			}
 			else
 			{
 				if(Input.mousePosition.x<0.57*Screen.width)
 				{
 					secondClick = Input.mousePosition;
-					float tempf = firstClick.x-secondClick.x;
-					MidObj.transform.Rotate(new Vector3(0,-tempf*Time.deltaTime,0));
+					MidObj.transform.Rotate(new Vector3(0,-(firstClick.x-secondClick.x)*Time.deltaTime,0));
 				}
 			}
 		}

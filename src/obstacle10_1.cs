@@ -44,11 +44,9 @@ public class obstacle10_1 : MonoBehaviour {
 			
 			// Integer Range(2, 4) gives a speed of 2 or 3; Range(1, 3) gives a divisor of 1 or 2,
 			// so orbit distance is 100 or 50.
-			float test = Random.Range(2,4);
-			mSpeed = test;
+			mSpeed = Random.Range(2,4);
 			
-			test = Random.Range(1,3);
-			orbitDistance/=test;
+			orbitDistance/=Random.Range(1,3);
 		}
 		
 		// Each component is -1 or 0, so the spin axis can be zero and then there is no spin.
