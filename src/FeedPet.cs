@@ -22,7 +22,7 @@ public class FeedPet : MonoBehaviour
 		{
 			// Child 2 of the tagged pet is the feed point; the food is parented and zeroed onto
 			// it.
-			GameObject feedInstance = (GameObject)Instantiate (feed, feedPos.transform.GetChild(2).transform.position, Quaternion.identity);
+			GameObject feedInstance = Instantiate (feed, feedPos.transform.GetChild(2).transform.position, Quaternion.identity);
 			feedInstance.transform.parent = feedPos.transform.GetChild(2).transform;
 			feedInstance.transform.localPosition = new Vector3 (0, 0, 0);
 			feedPos.GetComponent<PetAnimationState> ().state = PetAnimationState.State.Idle;

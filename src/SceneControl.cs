@@ -97,7 +97,7 @@ public class SceneControl : MonoBehaviour {
 				}
 				// The 500 unit addSectionDistance spawns sections ahead of the player so they
 				// appear before the player arrives.
-				sectionClone = Instantiate (sectionQeue[currentQeue], new Vector3 (0, upPos , initDistance + sectionCurrent * sectionDistance + addSectionDistance), Quaternion.identity) as GameObject;
+				sectionClone = Instantiate (sectionQeue[currentQeue], new Vector3 (0, upPos , initDistance + sectionCurrent * sectionDistance + addSectionDistance), Quaternion.identity);
 				sectionClone.transform.parent = sectionParent;
 			}
 			sectionCurrent ++;

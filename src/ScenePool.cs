@@ -73,7 +73,7 @@ public class ScenePool : MonoBehaviour {
 		if (obj.name == "obj_08" && this.name != "section4(Clone)" && GameplayManager.selectWorld == 6) {
 			this.GetComponent<Renderer>().enabled = false;
 			this.GetComponent<Collider>().enabled = false;
-			Instantiate ((GameObject)Resources.Load ("Worldnew/World6/section4"), this.transform.position, Quaternion.identity);
+			Instantiate (Resources.Load ("Worldnew/World6/section4"), this.transform.position, Quaternion.identity);
 		}
 
 	}

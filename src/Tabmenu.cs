@@ -65,12 +65,12 @@ public class Tabmenu : MonoBehaviour {
 			{
 				if(tabpilot == true)
 				{
-					GameObject Expbarobj = (GameObject)Instantiate(expBar[0], expBarPos.position, expBarPos.transform.rotation);
+					GameObject Expbarobj = Instantiate(expBar[0], expBarPos.position, expBarPos.transform.rotation);
 					Expbarobj.transform.parent = UI.transform;
 				}
 				else if(tabpet == true)
 				{
-					GameObject Expbarobj = (GameObject)Instantiate(expBar[1], expBarPos.position, expBarPos.transform.rotation);
+					GameObject Expbarobj = Instantiate(expBar[1], expBarPos.position, expBarPos.transform.rotation);
 					Expbarobj.transform.parent = UI.transform;
 				}
 				// isExp back to true stops this block until a tab change clears it again.
@@ -100,8 +100,8 @@ public class Tabmenu : MonoBehaviour {
 			{
 				Destroy(PreObjR);
 				Destroy(PreObjL);
-				PreObjR =(GameObject) Instantiate(Pilot, RightPos.position, RightPos.transform.rotation);
-				PreObjL = (GameObject)Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
+				PreObjR = Instantiate(Pilot, RightPos.position, RightPos.transform.rotation);
+				PreObjL = Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
 				// Switching straight from pet to pilot rebuilds the bar at once, as checkpre is
 				// still set. If no prefab is assigned for the tab, expBar index 0 or 1 must still
 				// exist when this countdown completes.
@@ -126,8 +126,8 @@ public class Tabmenu : MonoBehaviour {
 			{
 				Destroy(PreObjR);
 				Destroy(PreObjL);
-				PreObjR = (GameObject)Instantiate(Pet, RightPos.position, RightPos.transform.rotation);
-				PreObjL = (GameObject)Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
+				PreObjR = Instantiate(Pet, RightPos.position, RightPos.transform.rotation);
+				PreObjL = Instantiate(OriginPrefabL, LeftPos.position, LeftPos.transform.rotation);
 				isExp = false;
 				isScore = false;
 				isPilot = false;
@@ -148,8 +148,8 @@ public class Tabmenu : MonoBehaviour {
 			{
 				Destroy(PreObjR);
 				Destroy(PreObjL);
-				PreObjL = (GameObject)Instantiate(Global, LeftPos.position, LeftPos.transform.rotation);
-				PreObjR = (GameObject)Instantiate(OriginPrefabR, RightPos.position, RightPos.transform.rotation);
+				PreObjL = Instantiate(Global, LeftPos.position, LeftPos.transform.rotation);
+				PreObjR = Instantiate(OriginPrefabR, RightPos.position, RightPos.transform.rotation);
 				isScore = false;
 				isPilot = false;
 				isPet = false;
@@ -180,8 +180,8 @@ public class Tabmenu : MonoBehaviour {
 			{
 				Destroy(PreObjL);
 				Destroy(PreObjR);
-				PreObjL = (GameObject)Instantiate(Score, LeftPos.position, LeftPos.transform.rotation);
-				PreObjR = (GameObject)Instantiate(OriginPrefabR, RightPos.position, RightPos.transform.rotation);
+				PreObjL = Instantiate(Score, LeftPos.position, LeftPos.transform.rotation);
+				PreObjR = Instantiate(OriginPrefabR, RightPos.position, RightPos.transform.rotation);
 				isScore = true;
 				isPilot = false;
 				isPet = false;
