@@ -211,7 +211,7 @@ public class SceneControl : MonoBehaviour {
 			sectionCount += worldDisSet[GameplayManager.selectWorld -1]/sectionDistance;
 			sectionWorldCount += (worldDisSet[GameplayManager.selectWorld -1] + (int)addSectionDistance) /sectionDistance;
 
-			if(GameplayManager.selectWorld == 10 ){
+			if(GameplayManager.selectWorld == World.Ores ){
 				RenderSettings.fog = false;
 				// World 10 is built at height 1200, which matches the FlyCam highPos.
 				upPos =1200;
@@ -245,7 +245,7 @@ public class SceneControl : MonoBehaviour {
 	void ChangeWorld(){
 		ItemControl.changeSet = 2;
 		// The ending keeps world 10 for its crown record, speed table and next scene.
-		if (GameplayManager.selectWorld == 10) {
+		if (GameplayManager.selectWorld == World.Ores) {
 			endState10 = true;
 			return;
 		}

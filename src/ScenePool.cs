@@ -23,7 +23,7 @@ public class ScenePool : MonoBehaviour {
 			}
 			if(player.position.z > this.transform.position.z - 100 && !weatherControl.fogOn ){
 				weatherControl.fogOn = true;
-				if(GameplayManager.selectWorld != 10){
+				if(GameplayManager.selectWorld != World.Ores){
 					// Fog is flagged on in world 10 but never drawn, since that world turns
 					// RenderSettings.fog off.
 					weatherControl.Fog(true);

@@ -9,12 +9,12 @@ public class SelfDestroy : MonoBehaviour {
 				Destroy (gameObject, 30f);
 			}
 		}
-		if (GameplayManager.selectWorld != 10 && name == "Star") {
+		if (GameplayManager.selectWorld != World.Ores && name == "Star") {
 			transform.GetChild(0).gameObject.SetActive(false);
 		}
 
 		// World 10 has no clouds.
-		if (GameplayManager.selectWorld == 10 && name == "Cloud") {
+		if (GameplayManager.selectWorld == World.Ores && name == "Cloud") {
 			gameObject.SetActive(false);
 		}
 

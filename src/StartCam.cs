@@ -24,7 +24,7 @@ public class StartCam : MonoBehaviour
     void Start()
     {
         // World 10's intro is FlyCam, which SceneControl starts.
-        if (GameplayManager.selectWorld == 10)
+        if (GameplayManager.selectWorld == World.Ores)
         {
             enabled = false;
             return;

@@ -12,7 +12,7 @@ public class World10Control : MonoBehaviour {
         float freezeTime = 5f;
     void Start () {
         // Only world 10 uses this component.
-        if (GameplayManager.selectWorld != 10)
+        if (GameplayManager.selectWorld != World.Ores)
         {
             this.GetComponent<World10Control>().enabled = false;
         }

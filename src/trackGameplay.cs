@@ -152,7 +152,7 @@ public class trackGameplay : MonoBehaviour
 		            });
                 }
 
-                if (GameplayManager.selectWorld == 10)
+                if (GameplayManager.selectWorld == World.Ores)
                 {
                     infinario.Track("Hit-world10", new Dictionary<string, object>() {
 			        { "Difficult", UserData.diff }, 

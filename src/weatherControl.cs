@@ -13,7 +13,7 @@ public class weatherControl: MonoBehaviour {
 		tt = GameObject.FindWithTag("MasterCamera").transform.GetChild(5);
 		weatherOn = false;
 		fogOn = false;
-		if (GameplayManager.selectWorld==10){
+		if (GameplayManager.selectWorld==World.Ores){
 			GameObject.Find("[Scene]").transform.GetChild(5);
 		}
 	}
@@ -28,7 +28,7 @@ public class weatherControl: MonoBehaviour {
 				tt.GetChild(i).gameObject.SetActive(false);
 			}
 		}	
-		if (GameplayManager.selectWorld==10){
+		if (GameplayManager.selectWorld==World.Ores){
 			GameObject.Find("[Scene]").transform.GetChild(5);
 		}
 	}
