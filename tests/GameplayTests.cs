@@ -32,7 +32,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J1_WorldFourStreamsItsSectionsAndTheNextWorldFollows ()
+	public void WorldFourStreamsItsSectionsAndTheNextWorldFollows ()
 	{
 		Game.Play ("newGameplay", 3f, "0:GameplayManager.selectWorld=4", "1:[Scene].LifeSet(999)", "4:[Scene].SetSpeed(3)");
 		Transform sections = GameObject.Find ("Sections").transform;
@@ -54,7 +54,7 @@ public class BoundaryTests
 	// World 10's climb starts when world 9's last section is spawned, so the player crosses its
 	// boundary 1200 up; from 36 s the frames are short enough not to step over the box.
 	[Fact]
-	public void J2_CrossingWorldNineEndUnlocksTheMapAndChangesMusicAndSkyDuringTheClimb ()
+	public void CrossingWorldNineEndUnlocksTheMapAndChangesMusicAndSkyDuringTheClimb ()
 	{
 		Game.Play ("newGameplay", 66f, "0:GameplayManager.selectWorld=9", "0:UserData.diff=2", "1:[Scene].LifeSet(999)", "1:PlayerStatus.dodgeTime=999", "1:PlayerStatus.dodge=true", "1:[Scene].SetSpeed(4)", "36:[Scene].SetSpeed(1)");
 		Assert.Equal (10, GameplayManager.selectWorld);
@@ -69,7 +69,7 @@ public class BoundaryTests
 	}
 
 	[Fact]
-	public void J2_AfterWorldTenTheCrownsAreSavedAndTheRunEndsOnTheMenuOrTheBoss ()
+	public void AfterWorldTenTheCrownsAreSavedAndTheRunEndsOnTheMenuOrTheBoss ()
 	{
 		string[] run = Enumerable.Repeat ("5:PlayerStatus.GetCrown(true)", 5).Concat (new [] { "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(999)", "1:[Scene].SetSpeed(4)" }).ToArray ();
 		Game.Play ("newGameplay", 45f, run);
@@ -101,7 +101,7 @@ public class SteerTests
 	static GameObject Player { get { return GameObject.FindWithTag ("Player"); } }
 
 	[Fact]
-	public void J3_FlickEasesToTheLaneAndStops ()
+	public void FlickEasesToTheLaneAndStops ()
 	{
 		Game.Play ("newGameplay", 12.5f, "1:[Scene].LifeSet(99)", "12:Player.Flick(-1)");
 		Host.Run (2f);
@@ -111,7 +111,7 @@ public class SteerTests
 	}
 
 	[Fact]
-	public void J3_DiagonalJumpWaitsForThePetCooldown ()
+	public void DiagonalJumpWaitsForThePetCooldown ()
 	{
 		// A drag up-right on the left stick during a flick: to lane 1 at 12 and 13.5 s (in the cooldown), to lane 0 at 18 s.
 		string[] calls = new [] { 12f, 13.5f, 18f }.SelectMany ((t, i) => new [] { t + ":touch=200,100,0,0,Began", t + 0.1f + ":touch=240,140,40,40,Moved", t + 0.2f + ":Player.Flick(" + (i < 2 ? 1 : 0) + ")", t + 0.3f + ":touch=240,140,0,0,Ended" }).ToArray ();
@@ -138,7 +138,7 @@ public class SteerTests
 	}
 
 	[Fact]
-	public void J3_DragRailMovesThePlayerAndADragUpRollsIt ()
+	public void DragRailMovesThePlayerAndADragUpRollsIt ()
 	{
 		Game.Play ("newGameplay", 12.5f, "0:PlayerControl.isDragControl=0", "1:[Scene].LifeSet(99)", "12:mouse=1200,100,down", "12.1:mouse=1200,100,hold");
 		Host.Run (3f);
@@ -157,7 +157,7 @@ public class HitTests
 	static GameObject Player { get { return GameObject.FindWithTag ("Player"); } }
 
 	[Fact]
-	public void J4_HitsCostLivesThenDeathLocksAndReviveGivesThreeLives ()
+	public void HitsCostLivesThenDeathLocksAndReviveGivesThreeLives ()
 	{
 		Game.Play ("newGameplay", 40f);
 		Assert.Equal (0, PlayerStatus.life);
@@ -219,7 +219,7 @@ public class HitTests
 	}
 
 	[Fact]
-	public void J4_DebugCallsSetLivesSpeedAndControl ()
+	public void DebugCallsSetLivesSpeedAndControl ()
 	{
 		Game.Play ("newGameplay", 1f, "1:[Scene].LifeSet(7)", "1:[Scene].LifePlus(2)", "1:[Scene].SetSpeed(2)", "1:[Scene].Debug()");
 		Host.Run (0.1f);
@@ -235,7 +235,7 @@ public class HitTests
 public class PowerTests
 {
 	[Fact]
-	public void J5_BlastMagnetAndShieldLastTheirTimeWithTheirEffects ()
+	public void BlastMagnetAndShieldLastTheirTimeWithTheirEffects ()
 	{
 		Game.Play ("newGameplay", 13f, "12:PlayerStatus.isBlast=true", "12:PlayerStatus.isMagnet=true", "12:PlayerStatus.isShield=true", "12:PlayerFX.fxPlay=blast");
 		Camera vr = GameObject.FindWithTag ("vrCam").GetComponent<Camera> ();
@@ -257,7 +257,7 @@ public class PowerTests
 	}
 
 	[Fact]
-	public void J5_ScoreGrowsPastZ500OnlyWhileScoreRunning ()
+	public void ScoreGrowsPastZ500OnlyWhileScoreRunning ()
 	{
 		Game.Play ("newGameplay", 12f, "0:PlayerStatus.scorerunning=true", "1:[Scene].LifeSet(99)");
 		Assert.True (PlayerStatus.score > 0);
@@ -275,7 +275,7 @@ public class PowerTests
 public class CrownTests
 {
 	[Fact]
-	public void J6_CrownsFillFiveSlotsThenEachAddsAKey ()
+	public void CrownsFillFiveSlotsThenEachAddsAKey ()
 	{
 		Game.Play ("newGameplay", 1f);
 		for (int i = 0; i < 7; i++)
@@ -292,7 +292,7 @@ public class CrownTests
 	}
 
 	[Fact]
-	public void J6_BossSceneNeedsFiftyCrowns ()
+	public void BossSceneNeedsFiftyCrowns ()
 	{
 		Game.Play ("SelectPet", 0.1f);
 		var map = GameObject.Find ("WorldMap").GetComponent<SelectWorld> ();

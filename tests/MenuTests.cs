@@ -6,7 +6,7 @@ using Xunit;
 public class IntroTests
 {
 	[Fact]
-	public void J10_StartCamRunsItsFiveStagesThenHandsOverControl ()
+	public void StartCamRunsItsFiveStagesThenHandsOverControl ()
 	{
 		Game.Play ("newGameplay", 11.2f);
 		var intro = GameObject.FindWithTag ("vrCam").GetComponent<StartCam> ();
@@ -19,7 +19,7 @@ public class IntroTests
 	}
 
 	[Fact]
-	public void J10_WorldTenClimbsTo1200AndSettles ()
+	public void WorldTenClimbsTo1200AndSettles ()
 	{
 		Game.Play ("newGameplay", 9f, "0:GameplayManager.selectWorld=10", "1:[Scene].LifeSet(99)");
 		float y = GameObject.FindWithTag ("Player").transform.position.y;
@@ -48,7 +48,7 @@ public class IntroTests
 public class SettingsTests
 {
 	[Fact]
-	public void J11_MusicAndSoundChoicesAreKeptAndMuteTheSources ()
+	public void MusicAndSoundChoicesAreKeptAndMuteTheSources ()
 	{
 		Game.Play ("SelectPet", 0.5f, "0.1:SettingToggle.Click()", "0.2:MusicToggle.Click()", "0.2:SFXToggle.Click()", "0.3:Scheme1.Click()");
 		Assert.False (UserSettings.MusicBG);
@@ -98,7 +98,7 @@ public class SettingsTests
 public class NavigationTests
 {
 	[Fact]
-	public void J12_SelectWorldSavesTheChoiceAndLoadsThatWorldThroughPreLoad ()
+	public void SelectWorldSavesTheChoiceAndLoadsThatWorldThroughPreLoad ()
 	{
 		Game.Play ("SelectPet", 2.5f, "0:GameData.SelectPilot=2", "0:GameData.SelectPet=4", "1:WorldMap.Selectworldmap(3)");
 		Assert.Equal ("PreLoadGameplay", Application.loadedLevelName);
@@ -114,7 +114,7 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void J12_DifficultyIsSavedAndItsMapsAndCrownsRead ()
+	public void DifficultyIsSavedAndItsMapsAndCrownsRead ()
 	{
 		Game.Play ("SelectPet", 0.1f, "0:PlayerPrefs.Map22=1", "0:PlayerPrefs.crown23=4");
 		GameObject.Find ("Difficulty").GetComponent<DiffSelect> ().UpDiff (2);
@@ -125,7 +125,7 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void J12_ButtonsReachTheirScenes ()
+	public void ButtonsReachTheirScenes ()
 	{
 		foreach (var b in new [] { new { call = "PetWorldButton.LoadScene()", scene = "PetWorld" }, new { call = "TutorialButton.tutorialsButton()", scene = "Tutorial" },
 			new { call = "PetWorldButton.LoadSceneName(boss)", scene = "boss" } }) {
@@ -148,7 +148,7 @@ public class NavigationTests
 public class SelectionTests
 {
 	[Fact]
-	public void J13_TabsSlidePanelsAndReplacePreviewsOncePerChange ()
+	public void TabsSlidePanelsAndReplacePreviewsOncePerChange ()
 	{
 		Game.Play ("SelectPet", 0.5f);
 		Assert.True (Game.Find ("GlobalTab").GetComponent<Toggle> ().isOn);
@@ -177,7 +177,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void J13_LeftBarHidesAndShowsAndStateButtonsKeepOneBool ()
+	public void LeftBarHidesAndShowsAndStateButtonsKeepOneBool ()
 	{
 		Game.Play ("SelectPet", 0.2f, "0.1:Menu.HideLeftBar()", "0.1:StateButton1.changeState(Disable)");
 		Assert.True (Game.Find ("LeftTab").GetComponent<Animator> ().GetBool ("IsHidden"));
@@ -195,7 +195,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void J13_DragTurnsTheModel ()
+	public void DragTurnsTheModel ()
 	{
 		Game.Play ("SelectPet", 1f, "0.5:mouse=600,300,down", "0.52:mouse=500,300,hold");
 		Assert.True (Game.Find ("Model").transform.eulerAngles.y > 1f);

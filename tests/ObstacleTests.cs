@@ -15,7 +15,7 @@ public class ObstacleTests
 	}
 
 	[Fact]
-	public void J9_ObstaclesOfEachWorldActNearThePlayerAndGoBehind ()
+	public void ObstaclesOfEachWorldActNearThePlayerAndGoBehind ()
 	{
 		World (1, 12f);
 		Assert.DoesNotContain (Named ("Creep1"), g => g.transform.position.z < PlayerZ - 26);
@@ -82,7 +82,7 @@ public class ObstacleTests
 	}
 
 	[Fact]
-	public void J9_RocksLaunchBehindThePlayerOvertakeItAndBounceOnTheFloor ()
+	public void RocksLaunchBehindThePlayerOvertakeItAndBounceOnTheFloor ()
 	{
 		World (2, 11f);
 		var hits = GameObject.FindWithTag ("Player").AddComponent<RockHits> ();
@@ -97,7 +97,7 @@ public class ObstacleTests
 	}
 
 	[Fact]
-	public void J9_IllusionRevealsItsTrueForm ()
+	public void IllusionRevealsItsTrueForm ()
 	{
 		World (4, 15f);
 		Assert.Contains (Named ("TrueForm"), t => t.activeSelf);

@@ -5,7 +5,7 @@ using Xunit;
 public class BonusTests
 {
 	[Fact]
-	public void J7_FiveBonusPointsLiftThePilotAndSpawnItemRowsUntilTheFlightEnds ()
+	public void FiveBonusPointsLiftThePilotAndSpawnItemRowsUntilTheFlightEnds ()
 	{
 		Game.Play ("newGameplay", 15.5f, "1:[Scene].LifeSet(99)", "13:PlayerStatus.bonusP=5");
 		Transform rotate = GameObject.FindWithTag ("RotatePlayer").transform;
@@ -57,7 +57,7 @@ public class SkillTests
 	static Transform Hero { get { return GameObject.FindWithTag ("hero").transform; } }
 
 	[Fact]
-	public void J8_WindPilotShieldsOnItsCooldownAfterTheSkillsWake ()
+	public void WindPilotShieldsOnItsCooldownAfterTheSkillsWake ()
 	{
 		// The first obstacle met starts the cooldown, which counts only once the skills wake at 24 s.
 		Game.Play ("newGameplay", 23f, "0:GameData.CurrentPilot=3", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
@@ -73,7 +73,7 @@ public class SkillTests
 	}
 
 	[Fact]
-	public void J8_LaserPilotFiresOrbsAndStrikesThatRemoveObstacles ()
+	public void LaserPilotFiresOrbsAndStrikesThatRemoveObstacles ()
 	{
 		Game.Play ("newGameplay", 25f, "0:GameData.CurrentPilot=7", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
 		Assert.True (Hero.GetChild (4).gameObject.activeSelf);
@@ -84,7 +84,7 @@ public class SkillTests
 	}
 
 	[Fact]
-	public void J8_NinjaThrowsOnHitsAndEveryFifthIsAVolley ()
+	public void NinjaThrowsOnHitsAndEveryFifthIsAVolley ()
 	{
 		Game.Play ("newGameplay", 25f, "0:GameData.CurrentPilot=8", "0:PlayerControl.isDragControl=1", "1:[Scene].LifeSet(99)");
 		var skill = GameObject.Find ("Skill").GetComponent<SkillControl> ();

@@ -5,7 +5,7 @@ using Xunit;
 public class TutorialTests
 {
 	[Fact]
-	public void J14_TutorialPausesAtEachTriggerAndNextResumes ()
+	public void TutorialPausesAtEachTriggerAndNextResumes ()
 	{
 		Game.Play ("Tutorial", 4f, "0:GameData.CurrentPet=3");
 		Assert.Equal (13, GameData.CurrentPet);
@@ -78,7 +78,7 @@ public class TutorialTests
 public class PetWorldTests
 {
 	[Fact]
-	public void J15_OwnedPetsShowDragsTurnTheWorldAndFeedingStopsThePet ()
+	public void OwnedPetsShowDragsTurnTheWorldAndFeedingStopsThePet ()
 	{
 		Game.Play ("PetWorld", 0.1f, "0:PlayerPrefs.isPet5=1", "0:PlayerPrefs.isPet3=1", "0.05:touch=300,300,40,0,Moved");
 		Assert.True (Game.Find ("Pet5").activeSelf && Game.Find ("Pet3").activeSelf);
@@ -136,7 +136,7 @@ public class PetWorldTests
 public class AnalyticsTests
 {
 	[Fact]
-	public void J16_PlayerDataAtStartHitsWithTheWorldOffsetAndOneResultOnDeath ()
+	public void PlayerDataAtStartHitsWithTheWorldOffsetAndOneResultOnDeath ()
 	{
 		Game.Play ("newGameplay", 30f, "0:GameData.CurrentPet=2", "0:GameData.CurrentPilot=4");
 		var first = Infinario.Infinario.Events [0];
@@ -172,7 +172,7 @@ public class AnalyticsTests
 public class ServerTests
 {
 	[Fact]
-	public void J17_TheIdRequestIsAnsweredAndTheRetryButtonAsksAgain ()
+	public void TheIdRequestIsAnsweredAndTheRetryButtonAsksAgain ()
 	{
 		Game.Play ("TestAPI", 0.1f);
 		Game.RunUntil (() => Game.Printed ("Retry dialog shown"));
@@ -191,7 +191,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void J17_WithTheServerDownTheRetryDialogRunsTheRequestAgain ()
+	public void WithTheServerDownTheRetryDialogRunsTheRequestAgain ()
 	{
 		Game.Play ("TestAPI", 0.1f, "0:server=off");
 		Game.RunUntil (() => Game.Printed ("Retry dialog shown"));
@@ -209,7 +209,7 @@ public class ServerTests
 public class AmbientTests
 {
 	[Fact]
-	public void J18_DemoObjectsTurnFaceScrollMoveAndRemoveThemselves ()
+	public void DemoObjectsTurnFaceScrollMoveAndRemoveThemselves ()
 	{
 		Game.Play ("3D_Demo", 1f);
 		Assert.Equal (90f, Game.Find ("Spinner").transform.eulerAngles.y, 0);
